@@ -1,0 +1,7 @@
+namespace Rendario.Common.Metadata.Interfaces
+{
+    public interface ICore
+    {
+        System.Guid Guid { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Rendario.Common.Metadata.Interfaces
+{
+    public interface IDetectorCollection : System.Collections.Generic.IList<IDetector>
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Rendario.Common.Metadata.Interfaces
+{
+    public interface IGas
+    {
+        double? CrucibleTemperature { get; set; }
+    }
+}

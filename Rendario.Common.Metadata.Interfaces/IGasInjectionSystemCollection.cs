@@ -1,0 +1,6 @@
+namespace Rendario.Common.Metadata.Interfaces
+{
+    public interface IGasInjectionSystemCollection : System.Collections.Generic.IList<IGis>
+    {
+    }
+}

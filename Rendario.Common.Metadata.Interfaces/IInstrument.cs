@@ -1,0 +1,6 @@
+namespace Rendario.Common.Metadata.Interfaces
+{
+    public interface IInstrument
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Rendario.Common.Metadata.Interfaces.Quantified
+{
+    public interface IAnalyticalDetectorQuantified : IAnalyticalDetector, IDetectorQuantified
+    {
+    }
+}

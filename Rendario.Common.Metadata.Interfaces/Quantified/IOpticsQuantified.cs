@@ -1,0 +1,7 @@
+namespace Rendario.Common.Metadata.Interfaces.Quantified
+{
+    public interface IOpticsQuantified : IOptics
+    {
+        new IApertureCollectionQuantified Apertures { get; set; }
+    }
+}

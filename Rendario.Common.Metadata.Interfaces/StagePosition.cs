@@ -1,0 +1,33 @@
+namespace Rendario.Common.Metadata.Interfaces
+{
+    /// <summary>
+    /// Plain stage position: X, Y and Z, the rotation and the tilt as numbers. default(StagePosition)
+    /// is empty; a position built through the constructor always carries a tilt and is not.
+    /// </summary>
+    public struct StagePosition
+    {
+        public StagePosition(double x, double y, double z, double rotation, Tilt tilt)
+        {
+            X = x;
+            Y = y;
+            Z = z;
+            Rotation = rotation;
+            Tilt = tilt;
+        }
+
+        public double X { get; set; }
+
+        public double Y { get; set; }
+
+        public double Z { get; set; }
+
+        public double Rotation { get; set; }
+
+        public Tilt? Tilt { get; set; }
+
+        public bool IsEmpty
+        {
+            get { return Tilt == null && X == 0 && Y == 0 && Z == 0 && Rotation == 0; }
+        }
+    }
+}
