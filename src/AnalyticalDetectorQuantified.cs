@@ -459,6 +459,7 @@ namespace Rendario.Common.Metadata
                             DetectorName = DetectorName,
                             DetectorType = DetectorType,
                             Inserted = Inserted,
+                            Enabled = Enabled,
                             CustomProperties = CustomProperties.Copy(),
                             CustomSections = CustomSections.Copy(),
                             //above set by DetectorQuantified

@@ -67,8 +67,8 @@ namespace Rendario.Common.Metadata
                     var item = collection[index];
                     if (!string.IsNullOrEmpty(item.PortName))
                         return "GasInjectionSystem: " + item.PortName;
-                    // int.MinValue marks an unset port number, so it is never shown.
-                    if (item.PortNumber != int.MinValue)
+                    // Null or int.MinValue marks an unset port number, so it is never shown.
+                    if (ShouldSerializeHelpers.ShouldSerialize(item.PortNumber))
                         return "GasInjectionSystem: " + item.PortNumber;
                     return "GasInjectionSystem";
 
@@ -93,7 +93,7 @@ namespace Rendario.Common.Metadata
                     // first gas is shown.
                     return
                         (string.IsNullOrEmpty(item.PortName) ? string.Empty : "PortName: " + item.PortName)
-                        + (item.PortNumber == int.MinValue ? string.Empty : ", PortNumber: " + item.PortNumber)
+                        + (!ShouldSerializeHelpers.ShouldSerialize(item.PortNumber) ? string.Empty : ", PortNumber: " + item.PortNumber)
                         + ", NeedleState: " + item.NeedleState
                         + (item.Gases.Count == 0 ? string.Empty : ", GasType: " + item.Gases[0].GasType);
 

@@ -37,8 +37,8 @@ namespace Rendario.Common.Metadata
             {
                 var item = (GisQuantified)value;
                 // Unlike the descriptor's DisplayName, the number comes first here, e.g.
-                // "GasInjectionSystem: 2 : Pt". int.MinValue means the number is unset.
-                if (item.PortNumber != int.MinValue)
+                // "GasInjectionSystem: 2 : Pt". Null or int.MinValue means the number is unset.
+                if (ShouldSerializeHelpers.ShouldSerialize(item.PortNumber))
                     return "GasInjectionSystem: " + item.PortNumber + (!string.IsNullOrEmpty(item.PortName) ? " : " + item.PortName : string.Empty);
                 // Without a number, the name alone is shown, or just "GasInjectionSystem" when the
                 // name is empty too.

@@ -551,7 +551,7 @@ namespace Rendario.Common.Metadata
             // Unlike Clone, this copies CustomProperties, CustomSections and Shutters; Gain and
             // the time values are still shared references. Every setter raises PropertyChanged on
             // the new instance.
-            var result = new ImagingDetectorQuantified { DetectorName = DetectorName, DetectorType = DetectorType, Inserted = Inserted, CustomProperties = CustomProperties.Copy(), CustomSections = CustomSections.Copy(), ExposureMode = ExposureMode, Gain = Gain, Binning = Binning, ReadoutArea = ReadoutArea, ExposureTime = ExposureTime, ExposureTime2 = ExposureTime2, PreExposureTime = PreExposureTime, Shutters = Shutters.Copy(), DarkGainCorrectionType = DarkGainCorrectionType, PreExposurePauseTime = PreExposurePauseTime, ScintillatorPixelSize = ScintillatorPixelSize, PostMagnification = PostMagnification };
+            var result = new ImagingDetectorQuantified { DetectorName = DetectorName, DetectorType = DetectorType, Inserted = Inserted, Enabled = Enabled, CustomProperties = CustomProperties.Copy(), CustomSections = CustomSections.Copy(), ExposureMode = ExposureMode, Gain = Gain, Binning = Binning, ReadoutArea = ReadoutArea, ExposureTime = ExposureTime, ExposureTime2 = ExposureTime2, PreExposureTime = PreExposureTime, Shutters = Shutters.Copy(), DarkGainCorrectionType = DarkGainCorrectionType, PreExposurePauseTime = PreExposurePauseTime, ScintillatorPixelSize = ScintillatorPixelSize, PostMagnification = PostMagnification };
             return result;
         }
 

@@ -637,6 +637,7 @@ namespace Rendario.Common.Metadata
 				DetectorName = DetectorName,
 				DetectorType = DetectorType,
 				Inserted = Inserted,
+				Enabled = Enabled,
 				CustomProperties = CustomProperties.Copy(),
 				CustomSections = CustomSections.Copy(),
 				MixContribution = MixContribution,
