@@ -1,0 +1,107 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Design;
+using System.Windows.Forms;
+using System.Windows.Forms.Design;
+
+namespace Rendario.Common.Metadata
+{
+    /// <summary>
+    /// Drop-down editor for DateTime and DateTime? properties: a calendar for the date and a
+    /// spin box for the time. The value is taken when the drop-down closes; Escape, or closing it
+    /// without a change, keeps the old value. An unset value (null or DateTime.MinValue) opens at
+    /// the current time, and so does any value outside the range the Windows Forms controls
+    /// accept (1753 to 9998), since they refuse such dates.
+    /// </summary>
+    public class DateTimePickerEditor : UITypeEditor
+    {
+        /// <inheritdoc />
+        public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
+        {
+            return UITypeEditorEditStyle.DropDown;
+        }
+
+        /// <inheritdoc />
+        public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
+        {
+            IWindowsFormsEditorService editorService = provider == null ? null : provider.GetService(typeof(IWindowsFormsEditorService)) as IWindowsFormsEditorService;
+            if (editorService == null) { return value; }
+
+            // A DateTime? property passes null or a boxed DateTime.
+            bool isSet = value is DateTime && (DateTime)value != DateTime.MinValue;
+            DateTime start = isSet ? (DateTime)value : DateTime.Now;
+            if (start < DateTimePicker.MinimumDateTime || start > DateTimePicker.MaximumDateTime)
+            {
+                start = DateTime.Now;
+            }
+
+            using (DropDownPicker picker = new DropDownPicker(editorService, start))
+            {
+                editorService.DropDownControl(picker);
+                if (!picker.Changed || picker.Cancelled) { return value; }
+
+                // The controls give no kind; the kind of the old value is kept, so a UTC time
+                // stays UTC when it is written to XML.
+                return DateTime.SpecifyKind(picker.Value, isSet ? ((DateTime)value).Kind : DateTimeKind.Unspecified);
+            }
+        }
+
+        /// <summary>
+        /// The drop-down: a calendar above a time spin box. Enter closes it, Escape closes it and
+        /// marks the edit as cancelled.
+        /// </summary>
+        private sealed class DropDownPicker : UserControl
+        {
+            private readonly IWindowsFormsEditorService editorService;
+            private readonly MonthCalendar calendar;
+            private readonly DateTimePicker time;
+
+            public DropDownPicker(IWindowsFormsEditorService editorService, DateTime start)
+            {
+                this.editorService = editorService;
+
+                calendar = new MonthCalendar { MaxSelectionCount = 1 };
+                calendar.SetDate(start.Date);
+                time = new DateTimePicker { Format = DateTimePickerFormat.Time, ShowUpDown = true, Value = start };
+                time.Location = new Point(0, calendar.Height);
+                time.Width = calendar.Width;
+                Controls.Add(calendar);
+                Controls.Add(time);
+                Size = new Size(calendar.Width, calendar.Height + time.Height);
+
+                // Hooked up after the start value is set, so only the user's edits count.
+                calendar.DateChanged += (sender, e) => Changed = true;
+                time.ValueChanged += (sender, e) => Changed = true;
+            }
+
+            /// <summary>True once the user changed the date or the time.</summary>
+            public bool Changed { get; private set; }
+
+            /// <summary>True when the drop-down was left with Escape.</summary>
+            public bool Cancelled { get; private set; }
+
+            /// <summary>The chosen date with the chosen time of day.</summary>
+            public DateTime Value
+            {
+                get { return calendar.SelectionStart.Date + time.Value.TimeOfDay; }
+            }
+
+            protected override bool ProcessDialogKey(Keys keyData)
+            {
+                if (keyData == Keys.Escape)
+                {
+                    Cancelled = true;
+                    editorService.CloseDropDown();
+                    return true;
+                }
+                if (keyData == Keys.Enter)
+                {
+                    editorService.CloseDropDown();
+                    return true;
+                }
+                return base.ProcessDialogKey(keyData);
+            }
+        }
+    }
+}

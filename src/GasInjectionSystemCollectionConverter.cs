@@ -1,0 +1,55 @@
+using System;
+using System.ComponentModel;
+using System.Globalization;
+
+namespace Rendario.Common.Metadata
+{
+    /// <summary>
+    /// Converter to support foldable GasInjectionSystemCollection
+    /// </summary>
+    /// <seealso cref="System.ComponentModel.ExpandableObjectConverter" />
+    public class GasInjectionSystemCollectionConverter : ExpandableObjectConverter
+    {
+
+        /// <inheritdoc />
+        public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
+        {
+            // The string conversion gives the text of the collapsed row.
+            return destinationType == typeof(string) || base.CanConvertTo(context, destinationType);
+        }
+
+        /// <inheritdoc />
+        public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
+        {
+            if (destinationType == typeof(string) && value is GasInjectionSystemCollection)
+            {
+                GasInjectionSystemCollection collection = (GasInjectionSystemCollection)value;
+                // For example, two ports show as "Gas Injection System Collection (2)".
+                return "Gas Injection System Collection (" + collection.Count + ")";
+            }
+            return base.ConvertTo(context, culture, value, destinationType);
+        }
+
+        /// <inheritdoc />
+        public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
+        {
+            // Nothing is parsed from text, so the summary row can't be typed over.
+            return false;
+        }
+
+        /// <inheritdoc />
+        public override PropertyDescriptorCollection GetProperties(ITypeDescriptorContext context, object value, Attribute[] attributes)
+        {
+            // One child row per index; a null value gives none. Any value that is not a
+            // GasInjectionSystemCollection makes the cast throw.
+            PropertyDescriptorCollection pds = new PropertyDescriptorCollection(null);
+            if (value == null) { return pds; }
+            for (int i = 0; i < ((GasInjectionSystemCollection)value).Count; i++)
+            {
+                GasInjectionSystemCollectionPropertyDescriptor gasInjectionSystemCollectionPropertyDescriptor = new GasInjectionSystemCollectionPropertyDescriptor((GasInjectionSystemCollection)value, i);
+                pds.Add(gasInjectionSystemCollectionPropertyDescriptor);
+            }
+            return pds;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Rendario.Common.Metadata
+{
+    /// <summary>
+    /// Offers the values set in <see cref="ValuesConverter{TConverter}.Values"/> for
+    /// <see cref="StageSettingsQuantified.SampleLoader"/>; typed text is still accepted.
+    /// </summary>
+    public class SampleLoaderValuesConverter : ValuesConverter<SampleLoaderValuesConverter>
+    {
+    }
+}
