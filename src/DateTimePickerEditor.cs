@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Design;
+using System.Globalization;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 
@@ -9,9 +10,9 @@ namespace Rendario.Common.Metadata
 {
     /// <summary>
     /// Drop-down editor for DateTime and DateTime? properties: a calendar for the date and a
-    /// spin box for the time. The value is taken when the drop-down closes; Escape, or closing it
-    /// without a change, keeps the old value. An unset value (null or DateTime.MinValue) opens at
-    /// the current time, and so does any value outside the range the Windows Forms controls
+    /// date-and-time spin field. The value is taken when the drop-down closes; Escape, or closing
+    /// it without a change, keeps the old value. An unset value (null or DateTime.MinValue) opens
+    /// at the current time, and so does any value outside the range the Windows Forms controls
     /// accept (1753 to 9998), since they refuse such dates.
     /// </summary>
     public class DateTimePickerEditor : UITypeEditor
@@ -48,31 +49,46 @@ namespace Rendario.Common.Metadata
         }
 
         /// <summary>
-        /// The drop-down: a calendar above a time spin box. Enter closes it, Escape closes it and
-        /// marks the edit as cancelled.
+        /// The drop-down: a calendar above a date-and-time spin field that follow each other; the
+        /// field alone is enough to set the value where a calendar can't be used. Enter closes it,
+        /// Escape closes it and marks the edit as cancelled.
         /// </summary>
         private sealed class DropDownPicker : UserControl
         {
             private readonly IWindowsFormsEditorService editorService;
             private readonly MonthCalendar calendar;
-            private readonly DateTimePicker time;
+            private readonly DateTimePicker picker;
 
             public DropDownPicker(IWindowsFormsEditorService editorService, DateTime start)
             {
                 this.editorService = editorService;
 
+                DateTimeFormatInfo format = CultureInfo.CurrentCulture.DateTimeFormat;
                 calendar = new MonthCalendar { MaxSelectionCount = 1 };
                 calendar.SetDate(start.Date);
-                time = new DateTimePicker { Format = DateTimePickerFormat.Time, ShowUpDown = true, Value = start };
-                time.Location = new Point(0, calendar.Height);
-                time.Width = calendar.Width;
+                picker = new DateTimePicker
+                {
+                    Format = DateTimePickerFormat.Custom,
+                    CustomFormat = format.ShortDatePattern + " " + format.LongTimePattern,
+                    ShowUpDown = true,
+                    Value = start
+                };
+                picker.Location = new Point(0, calendar.Height);
+                picker.Width = calendar.Width;
                 Controls.Add(calendar);
-                Controls.Add(time);
-                Size = new Size(calendar.Width, calendar.Height + time.Height);
+                Controls.Add(picker);
+                Size = new Size(calendar.Width, calendar.Height + picker.Height);
 
-                // Hooked up after the start value is set, so only the user's edits count.
-                calendar.DateChanged += (sender, e) => Changed = true;
-                time.ValueChanged += (sender, e) => Changed = true;
+                // Hooked up after the start value is set, so only the user's edits count. A day
+                // picked in the calendar keeps the time of day; the calendar is only moved when
+                // the field's date really changed, so the two events don't call each other
+                // forever.
+                calendar.DateChanged += (sender, e) => picker.Value = calendar.SelectionStart.Date + picker.Value.TimeOfDay;
+                picker.ValueChanged += (sender, e) =>
+                {
+                    Changed = true;
+                    if (calendar.SelectionStart.Date != picker.Value.Date) { calendar.SetDate(picker.Value.Date); }
+                };
             }
 
             /// <summary>True once the user changed the date or the time.</summary>
@@ -81,10 +97,10 @@ namespace Rendario.Common.Metadata
             /// <summary>True when the drop-down was left with Escape.</summary>
             public bool Cancelled { get; private set; }
 
-            /// <summary>The chosen date with the chosen time of day.</summary>
+            /// <summary>The chosen date and time.</summary>
             public DateTime Value
             {
-                get { return calendar.SelectionStart.Date + time.Value.TimeOfDay; }
+                get { return picker.Value; }
             }
 
             protected override bool ProcessDialogKey(Keys keyData)
