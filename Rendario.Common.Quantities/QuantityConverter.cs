@@ -7,7 +7,7 @@ namespace Rendario.Common.Quantities
     /// <summary>
     /// Shows a quantity or ratio in a property grid as its number (with the unit), and turns typed
     /// text back into the property's own type. The text may end with the unit; empty text clears
-    /// the property.
+    /// the property, and an unset value shows as empty text.
     /// </summary>
     public class QuantityConverter : TypeConverter
     {
@@ -27,8 +27,11 @@ namespace Rendario.Common.Quantities
             var type = context != null && context.PropertyDescriptor != null ? context.PropertyDescriptor.PropertyType : null;
             if (type == null || type.IsAbstract) throw new NotSupportedException("The quantity type to create is not known.");
 
-            var number = text.Split(' ')[0];
-            return Activator.CreateInstance(type, double.Parse(number, NumberStyles.Float, culture ?? CultureInfo.CurrentCulture));
+            // Only the type's own unit may follow the number; any other text, a prefixed unit
+            // such as "kV" included, fails to parse.
+            var unset = Activator.CreateInstance(type) as Quantity;
+            if (unset != null && text.EndsWith(unset.Unit, StringComparison.Ordinal)) text = text.Substring(0, text.Length - unset.Unit.Length);
+            return Activator.CreateInstance(type, double.Parse(text.Trim(), NumberStyles.Float, culture ?? CultureInfo.CurrentCulture));
         }
 
         public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
@@ -36,9 +39,9 @@ namespace Rendario.Common.Quantities
             if (destinationType == typeof(string))
             {
                 var quantity = value as Quantity;
-                if (quantity != null) return quantity.Value.ToString(culture ?? CultureInfo.CurrentCulture) + " " + quantity.Unit;
+                if (quantity != null) return double.IsNaN(quantity.Value) ? string.Empty : quantity.Value.ToString(culture ?? CultureInfo.CurrentCulture) + " " + quantity.Unit;
                 var ratio = value as RatioBase;
-                if (ratio != null) return ratio.Value.ToString(culture ?? CultureInfo.CurrentCulture);
+                if (ratio != null) return double.IsNaN(ratio.Value) ? string.Empty : ratio.Value.ToString(culture ?? CultureInfo.CurrentCulture);
                 if (value == null) return string.Empty;
             }
             return base.ConvertTo(context, culture, value, destinationType);
