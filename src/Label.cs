@@ -23,7 +23,7 @@ namespace Rendario.Common.Metadata
         {
         }
 
-        [Description("The name of the label.")]
+        [Description("The name of the pair.")]
         public String Name
         {
             get
@@ -49,7 +49,7 @@ namespace Rendario.Common.Metadata
             return ShouldSerializeHelpers.ShouldSerialize(Name);
         }
 
-        [Description("The value of the label.")]
+        [Description("The value of the pair.")]
         public String Value
         {
             get
