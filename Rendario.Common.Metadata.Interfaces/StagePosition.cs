@@ -15,15 +15,15 @@ namespace Rendario.Common.Metadata.Interfaces
             Tilt = tilt;
         }
 
-        public double X { get; set; }
+        public double X { get; }
 
-        public double Y { get; set; }
+        public double Y { get; }
 
-        public double Z { get; set; }
+        public double Z { get; }
 
-        public double Rotation { get; set; }
+        public double Rotation { get; }
 
-        public Tilt? Tilt { get; set; }
+        public Tilt? Tilt { get; }
 
         public bool IsEmpty
         {

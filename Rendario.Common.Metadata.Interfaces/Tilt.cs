@@ -11,8 +11,8 @@ namespace Rendario.Common.Metadata.Interfaces
             Beta = beta;
         }
 
-        public double? Alpha { get; set; }
+        public double? Alpha { get; }
 
-        public double? Beta { get; set; }
+        public double? Beta { get; }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 
 namespace Rendario.Common.Quantities
 {
@@ -9,7 +10,10 @@ namespace Rendario.Common.Quantities
     [Serializable]
     public struct Point<T> where T : Quantity, new()
     {
+        [EditorBrowsable(EditorBrowsableState.Never)]
         private T xField;
+
+        [EditorBrowsable(EditorBrowsableState.Never)]
         private T yField;
 
         public Point(T x, T y)
@@ -41,18 +45,6 @@ namespace Rendario.Common.Quantities
         public static explicit operator System.Windows.Point(Point<T> point)
         {
             return new System.Windows.Point(point.xField, point.yField);
-        }
-
-        public override bool Equals(object obj)
-        {
-            if (!(obj is Point<T>)) return false;
-            var other = (Point<T>)obj;
-            return Equals(xField, other.xField) && Equals(yField, other.yField);
-        }
-
-        public override int GetHashCode()
-        {
-            return (xField == null ? 0 : xField.GetHashCode()) ^ ((yField == null ? 0 : yField.GetHashCode()) << 1);
         }
 
         public override string ToString()

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 
 namespace Rendario.Common.Quantities
 {
@@ -8,7 +9,10 @@ namespace Rendario.Common.Quantities
     [Serializable]
     public struct PointUInt
     {
+        [EditorBrowsable(EditorBrowsableState.Never)]
         private uint xField;
+
+        [EditorBrowsable(EditorBrowsableState.Never)]
         private uint yField;
 
         public PointUInt(uint x, uint y)
@@ -32,16 +36,6 @@ namespace Rendario.Common.Quantities
         public bool IsEmpty
         {
             get { return xField == 0 && yField == 0; }
-        }
-
-        public override bool Equals(object obj)
-        {
-            return obj is PointUInt && ((PointUInt)obj).xField == xField && ((PointUInt)obj).yField == yField;
-        }
-
-        public override int GetHashCode()
-        {
-            return (int)(xField ^ (yField << 16));
         }
 
         public override string ToString()

@@ -45,20 +45,5 @@ namespace Rendario.Common.Metadata
         {
             return new AngularRange { Begin = new Angle(range.Begin), End = new Angle(range.End) };
         }
-
-        /// <summary>
-        /// Equal when both ends are equal by value; null equals only null.
-        /// </summary>
-        public override bool Equals(object obj)
-        {
-            if (!(obj is AngularRange)) return false;
-            var other = (AngularRange)obj;
-            return Equals(beginField, other.beginField) && Equals(endField, other.endField);
-        }
-
-        public override int GetHashCode()
-        {
-            return (beginField == null ? 0 : beginField.GetHashCode()) ^ ((endField == null ? 0 : endField.GetHashCode()) << 1);
-        }
     }
 }

@@ -15,34 +15,8 @@ namespace Rendario.Common.Metadata
     [Serializable]
     [Description("Properties related to the resulting binary data such as an image.")]
     [XmlType("BinaryResult")]
-    public class BinaryResultQuantified : INotifyPropertyChanged, IBinaryResultQuantified
+    public class BinaryResultQuantified : IBinaryResultQuantified
     {
-        /// <summary>
-        /// Constructor required for serialization.
-        /// </summary>
-        public BinaryResultQuantified()
-        {
-        }
-
-        #region INotifyPropertyChanged Members
-
-        /// <summary>
-        /// Occurs when a property value changes.
-        /// </summary>
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        /// <summary>
-        /// Raises PropertyChanged; copying the delegate first means a handler removed after the
-        /// null check cannot make the call fail.
-        /// </summary>
-        public virtual void OnPropertyChanged(string propertyName)
-        {
-            PropertyChangedEventHandler handler = PropertyChanged;
-            if (handler != null)
-                handler(this, new PropertyChangedEventArgs(propertyName));
-        }
-        #endregion
-
         #region Helper Methods
         /// <summary>
         /// True when any public method whose name contains "ShouldSerialize" returns true, so the

@@ -26,7 +26,7 @@ namespace Rendario.Common.Metadata
         private String originField;
 
         [EditorBrowsable(EditorBrowsableState.Never)]
-        private List<CustomProperty> propertiesField;
+        private List<Label> propertiesField;
 
         /// <summary>
         /// Constructor required for serialization.
@@ -95,11 +95,11 @@ namespace Rendario.Common.Metadata
         /// </summary>
         [XmlElement("CustomProperty")]
         [Description("The name value pairs of this group.")]
-        public List<CustomProperty> Properties
+        public List<Label> Properties
         {
             get
             {
-                return propertiesField ?? (propertiesField = new List<CustomProperty>());
+                return propertiesField ?? (propertiesField = new List<Label>());
             }
             set
             {

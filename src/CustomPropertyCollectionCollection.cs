@@ -31,7 +31,7 @@ namespace Rendario.Common.Metadata
                 var groupCopy = new CustomPropertyCollection { Comment = group.Comment, Origin = group.Origin };
                 foreach (var property in group.Properties)
                 {
-                    groupCopy.Properties.Add(property == null ? null : new CustomProperty { Name = property.Name, Value = property.Value });
+                    groupCopy.Properties.Add(property == null ? null : new Label { Name = property.Name, Value = property.Value });
                 }
                 result.Add(groupCopy);
             }

@@ -33,10 +33,11 @@ namespace Rendario.Common.Metadata
                 return propertyType == typeof(DateTime) ? (object)DateTime.MinValue : null;
             }
 
-            // The typed text carries no kind; the kind of the value being replaced is kept, so a
-            // UTC time stays UTC when it is written to XML.
-            DateTime parsed = DateTime.Parse(text, culture ?? CultureInfo.CurrentCulture);
-            return DateTime.SpecifyKind(parsed, GetCurrentKind(context));
+            // Text that names its zone (e.g. "2024-03-01T12:00:00Z") keeps that instant. Text
+            // without one takes the kind of the value being replaced, so a UTC time stays UTC when
+            // it is written to XML.
+            DateTime parsed = DateTime.Parse(text, culture ?? CultureInfo.CurrentCulture, DateTimeStyles.RoundtripKind);
+            return parsed.Kind == DateTimeKind.Unspecified ? DateTime.SpecifyKind(parsed, GetCurrentKind(context)) : parsed;
         }
 
         /// <inheritdoc />

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using System.Drawing;
 using System.Drawing.Design;
 using System.Globalization;
 using System.Windows.Forms;
@@ -9,11 +8,11 @@ using System.Windows.Forms.Design;
 namespace Rendario.Common.Metadata
 {
     /// <summary>
-    /// Drop-down editor for DateTime and DateTime? properties: a calendar for the date and a
-    /// date-and-time spin field. The value is taken when the drop-down closes; Escape, or closing
-    /// it without a change, keeps the old value. An unset value (null or DateTime.MinValue) opens
-    /// at the current time, and so does any value outside the range the Windows Forms controls
-    /// accept (1753 to 9998), since they refuse such dates.
+    /// Drop-down editor for DateTime and DateTime? properties: a date-and-time spin field. The
+    /// value is taken when the drop-down closes; Escape, or closing it without a change, keeps the
+    /// old value. An unset value (null or DateTime.MinValue) opens at the current time, and so
+    /// does any value outside the range the Windows Forms control accepts (1753 to 9998), since it
+    /// refuses such dates.
     /// </summary>
     public class DateTimePickerEditor : UITypeEditor
     {
@@ -42,21 +41,19 @@ namespace Rendario.Common.Metadata
                 editorService.DropDownControl(picker);
                 if (!picker.Changed || picker.Cancelled) { return value; }
 
-                // The controls give no kind; the kind of the old value is kept, so a UTC time
+                // The control gives no kind; the kind of the old value is kept, so a UTC time
                 // stays UTC when it is written to XML.
                 return DateTime.SpecifyKind(picker.Value, isSet ? ((DateTime)value).Kind : DateTimeKind.Unspecified);
             }
         }
 
         /// <summary>
-        /// The drop-down: a calendar above a date-and-time spin field that follow each other; the
-        /// field alone is enough to set the value where a calendar can't be used. Enter closes it,
-        /// Escape closes it and marks the edit as cancelled.
+        /// The drop-down: a date-and-time spin field, which sets the value where a calendar can't
+        /// be used. Enter closes it, Escape closes it and marks the edit as cancelled.
         /// </summary>
         private sealed class DropDownPicker : UserControl
         {
             private readonly IWindowsFormsEditorService editorService;
-            private readonly MonthCalendar calendar;
             private readonly DateTimePicker picker;
 
             public DropDownPicker(IWindowsFormsEditorService editorService, DateTime start)
@@ -64,8 +61,6 @@ namespace Rendario.Common.Metadata
                 this.editorService = editorService;
 
                 DateTimeFormatInfo format = CultureInfo.CurrentCulture.DateTimeFormat;
-                calendar = new MonthCalendar { MaxSelectionCount = 1 };
-                calendar.SetDate(start.Date);
                 picker = new DateTimePicker
                 {
                     Format = DateTimePickerFormat.Custom,
@@ -73,22 +68,11 @@ namespace Rendario.Common.Metadata
                     ShowUpDown = true,
                     Value = start
                 };
-                picker.Location = new Point(0, calendar.Height);
-                picker.Width = calendar.Width;
-                Controls.Add(calendar);
                 Controls.Add(picker);
-                Size = new Size(calendar.Width, calendar.Height + picker.Height);
+                Size = picker.Size;
 
-                // Hooked up after the start value is set, so only the user's edits count. A day
-                // picked in the calendar keeps the time of day; the calendar is only moved when
-                // the field's date really changed, so the two events don't call each other
-                // forever.
-                calendar.DateChanged += (sender, e) => picker.Value = calendar.SelectionStart.Date + picker.Value.TimeOfDay;
-                picker.ValueChanged += (sender, e) =>
-                {
-                    Changed = true;
-                    if (calendar.SelectionStart.Date != picker.Value.Date) { calendar.SetDate(picker.Value.Date); }
-                };
+                // Hooked up after the start value is set, so only the user's edits count.
+                picker.ValueChanged += (sender, e) => Changed = true;
             }
 
             /// <summary>True once the user changed the date or the time.</summary>

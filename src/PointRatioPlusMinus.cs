@@ -39,20 +39,5 @@ namespace Rendario.Common.Metadata
         {
             get { return RatioBase.IsNullOrNaN(xField) && RatioBase.IsNullOrNaN(yField); }
         }
-
-        /// <summary>
-        /// Equal when both coordinates are equal by value; null equals only null.
-        /// </summary>
-        public override bool Equals(object obj)
-        {
-            if (!(obj is PointRatioPlusMinus)) return false;
-            var other = (PointRatioPlusMinus)obj;
-            return Equals(xField, other.xField) && Equals(yField, other.yField);
-        }
-
-        public override int GetHashCode()
-        {
-            return (xField == null ? 0 : xField.GetHashCode()) ^ ((yField == null ? 0 : yField.GetHashCode()) << 1);
-        }
     }
 }

@@ -62,17 +62,5 @@ namespace Rendario.Common.Metadata
         {
             return new RectangleI { X = rectangle.X, Y = rectangle.Y, Width = rectangle.Width, Height = rectangle.Height };
         }
-
-        public override bool Equals(object obj)
-        {
-            if (!(obj is RectangleI)) return false;
-            var other = (RectangleI)obj;
-            return xField == other.xField && yField == other.yField && widthField == other.widthField && heightField == other.heightField;
-        }
-
-        public override int GetHashCode()
-        {
-            return xField ^ (yField << 8) ^ (widthField << 16) ^ (heightField << 24);
-        }
     }
 }

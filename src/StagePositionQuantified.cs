@@ -92,26 +92,5 @@ namespace Rendario.Common.Metadata
                        && Quantity.IsNullOrNaN(zField) && Quantity.IsNullOrNaN(rotationField);
             }
         }
-
-        /// <summary>
-        /// Equal when every coordinate, the rotation and the tilt are equal by value; null equals
-        /// only null.
-        /// </summary>
-        public override bool Equals(object obj)
-        {
-            if (!(obj is StagePositionQuantified)) return false;
-            var other = (StagePositionQuantified)obj;
-            return Equals(xField, other.xField) && Equals(yField, other.yField) && Equals(zField, other.zField)
-                   && Equals(rotationField, other.rotationField) && tiltField.Equals(other.tiltField);
-        }
-
-        public override int GetHashCode()
-        {
-            return (xField == null ? 0 : xField.GetHashCode())
-                   ^ ((yField == null ? 0 : yField.GetHashCode()) << 1)
-                   ^ ((zField == null ? 0 : zField.GetHashCode()) << 2)
-                   ^ ((rotationField == null ? 0 : rotationField.GetHashCode()) << 3)
-                   ^ (tiltField.GetHashCode() << 4);
-        }
     }
 }

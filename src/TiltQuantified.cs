@@ -36,20 +36,5 @@ namespace Rendario.Common.Metadata
             get { return betaField; }
             set { betaField = value; }
         }
-
-        /// <summary>
-        /// Equal when both angles are equal by value; null equals only null.
-        /// </summary>
-        public override bool Equals(object obj)
-        {
-            if (!(obj is TiltQuantified)) return false;
-            var other = (TiltQuantified)obj;
-            return Equals(alphaField, other.alphaField) && Equals(betaField, other.betaField);
-        }
-
-        public override int GetHashCode()
-        {
-            return (alphaField == null ? 0 : alphaField.GetHashCode()) ^ ((betaField == null ? 0 : betaField.GetHashCode()) << 1);
-        }
     }
 }

@@ -111,8 +111,8 @@ namespace Rendario.Common.Metadata.Tests
         private static CustomPropertyCollectionCollection Properties(string origin)
         {
             var group = new CustomPropertyCollection { Comment = "Read at acquisition", Origin = origin };
-            group.Properties.Add(new CustomProperty { Name = origin + ".Mode", Value = "Auto" });
-            group.Properties.Add(new CustomProperty { Name = origin + ".Level", Value = "3" });
+            group.Properties.Add(new Label { Name = origin + ".Mode", Value = "Auto" });
+            group.Properties.Add(new Label { Name = origin + ".Level", Value = "3" });
             return new CustomPropertyCollectionCollection { group };
         }
 
