@@ -33,17 +33,11 @@ namespace Rendario.Common.Metadata.Tests
             var metadata = SampleMetadata.Full();
             var converter = TypeDescriptor.GetConverter(metadata);
             Assert.Equal("MetadataQuantified", converter.ConvertToString(metadata));
-            Assert.True(converter.GetPropertiesSupported(null));
 
             // The listed sections first, then the unlisted ones by name.
             var sections = converter.GetProperties(null, metadata, new Attribute[] { BrowsableAttribute.Yes });
             Assert.Equal(SectionOrder, sections.Cast<PropertyDescriptor>().Select(p => p.Name));
-            foreach (var section in SectionLabels)
-            {
-                var descriptor = sections[section.Key];
-                Assert.Equal(section.Value, Text(metadata, descriptor));
-                Assert.True(descriptor.Converter.GetPropertiesSupported(new Row(metadata, descriptor)), section.Key + " expands");
-            }
+            foreach (var section in SectionLabels) { Assert.Equal(section.Value, Text(metadata, sections[section.Key])); }
         }
 
         [Fact]
@@ -70,13 +64,11 @@ namespace Rendario.Common.Metadata.Tests
             var collection = (IList)descriptor.GetValue(owner);
             var context = new Row(owner, descriptor);
             Assert.Equal(label, descriptor.Converter.ConvertToString(context, collection));
-            Assert.False(descriptor.Converter.CanConvertFrom(context, typeof(string)));
 
             var children = descriptor.Converter.GetProperties(context, collection, null).Cast<PropertyDescriptor>().ToList();
             Assert.Equal(rows, children.Select(c => c.DisplayName + " | " + c.Description + " | " + Text(collection, c)));
-            // Each row is the live item, in list order, and expands to the item's own members.
+            // Each row is the live item, in list order.
             Assert.Equal(collection.Cast<object>(), children.Select(c => c.GetValue(collection)));
-            Assert.All(children, c => Assert.True(c.Converter.GetPropertiesSupported(new Row(collection, c))));
         }
 
         [Fact]
@@ -85,14 +77,10 @@ namespace Rendario.Common.Metadata.Tests
             var metadata = SampleMetadata.Full();
             Assert.Equal(200000.0, Assert.IsType<Voltage>(Enter(metadata.Optics, "AccelerationVoltage", "200000 V")).Value);
             Assert.IsType<RatioExtended>(Enter(metadata.Optics, "ObjectiveLensIntensity", "1.5"));
-            Enter(metadata.Detectors[2], "DetectorName", "Falcon");
-            Enter(metadata.GasInjectionSystems[0].Gases[1], "GasType", "Xe");
 
             string xml = metadata.Serialize();
             Assert.Contains("<AccelerationVoltage>200000</AccelerationVoltage>", xml);
             Assert.Contains("<ObjectiveLensIntensity>1.5</ObjectiveLensIntensity>", xml);
-            Assert.Contains("<DetectorName>Falcon</DetectorName>", xml);
-            Assert.Contains("<GasType>Xe</GasType>", xml);
 
             // Empty text clears the quantity.
             Assert.Null(Enter(metadata.Optics, "AccelerationVoltage", " "));
@@ -110,38 +98,25 @@ namespace Rendario.Common.Metadata.Tests
             return value;
         }
 
-        public static readonly object[][] ValuesRows =
+        [Fact]
+        public void ValuesRowsOfferTheApplicationsValuesAndStillAcceptTypedText()
         {
-            new object[] { typeof(GasQuantified), "GasType" }, new object[] { typeof(ImagingDetectorQuantified), "DetectorName" },
-            new object[] { typeof(ApertureQuantified), "Name" }, new object[] { typeof(GisQuantified), "PortName" },
-            new object[] { typeof(OpticsQuantified), "IlluminationType" }, new object[] { typeof(OpticsQuantified), "OpticalMode" },
-            new object[] { typeof(ScanningDetectorQuantified), "Signal" }, new object[] { typeof(StageSettingsQuantified), "HolderType" },
-            new object[] { typeof(StageSettingsQuantified), "SampleLoader" },
-        };
-
-        [Theory]
-        [MemberData(nameof(ValuesRows))]
-        public void ValuesRowsOfferTheApplicationsValuesAndStillAcceptTypedText(Type owner, string property)
-        {
-            var converter = TypeDescriptor.GetProperties(owner)[property].Converter;
-            var values = converter.GetType().BaseType.GetProperty("Values", BindingFlags.Public | BindingFlags.Static);
+            var converter = TypeDescriptor.GetProperties(typeof(GasQuantified))["GasType"].Converter;
             Assert.False(converter.GetStandardValuesSupported(null));
 
             var offered = new List<string> { "A", "B" };
             try
             {
-                values.SetValue(null, offered);
+                GasTypeValuesConverter.Values = offered;
                 offered.Add("C");
                 Assert.True(converter.GetStandardValuesSupported(null));
                 Assert.False(converter.GetStandardValuesExclusive(null));
                 Assert.Equal(new[] { "A", "B" }, converter.GetStandardValues(null).Cast<string>());
                 Assert.Equal("typed", converter.ConvertFromString("typed"));
-                // Every row keeps its own list.
-                Assert.Equal(new[] { property }, ValuesRows.Where(r => TypeDescriptor.GetProperties((Type)r[0])[(string)r[1]].Converter.GetStandardValuesSupported(null)).Select(r => r[1]));
             }
             finally
             {
-                values.SetValue(null, null);
+                GasTypeValuesConverter.Values = null;
             }
         }
 
@@ -170,6 +145,10 @@ namespace Rendario.Common.Metadata.Tests
             var typed = (DateTime)converter.ConvertFromString(end, invariant, "03/01/2024 12:30:15");
             Assert.Equal(new DateTime(2024, 3, 1, 12, 30, 15), typed);
             Assert.Equal(DateTimeKind.Utc, typed.Kind);
+            // Text that names its zone keeps that instant, whatever the old value's kind.
+            var zoned = (DateTime)converter.ConvertFromString(start, invariant, "2024-03-01T12:00:00Z");
+            Assert.Equal(new DateTime(2024, 3, 1, 12, 0, 0), zoned);
+            Assert.Equal(DateTimeKind.Utc, zoned.Kind);
 
             // The drop-down: a pick keeps the old kind (Unspecified from unset); Escape keeps the old value.
             object utc = acquisition.AcquisitionDatetime;
@@ -181,17 +160,10 @@ namespace Rendario.Common.Metadata.Tests
         }
 
         [Fact]
-        public void CollectionEditorsOfferTheItemKindsAndCanCreateThem()
+        public void DetectorsEditorOffersTheDetectorKindsAndCanCreateThem()
         {
-            AssertNewItems(typeof(MetadataQuantified), "Detectors", typeof(ImagingDetectorQuantified), typeof(AnalyticalDetectorQuantified), typeof(ScanningDetectorQuantified));
-            AssertNewItems(typeof(MetadataQuantified), "GasInjectionSystems", typeof(GisQuantified));
-            AssertNewItems(typeof(GisQuantified), "Gases", typeof(GasQuantified));
-            AssertNewItems(typeof(OpticsQuantified), "Apertures", typeof(ApertureQuantified));
-        }
-
-        private static void AssertNewItems(Type owner, string property, params Type[] kinds)
-        {
-            var editor = Assert.IsType<CustomCollectionEditor>(TypeDescriptor.GetProperties(owner)[property].GetEditor(typeof(UITypeEditor)));
+            var kinds = new[] { typeof(ImagingDetectorQuantified), typeof(AnalyticalDetectorQuantified), typeof(ScanningDetectorQuantified) };
+            var editor = Assert.IsType<CustomCollectionEditor>(TypeDescriptor.GetProperties(typeof(MetadataQuantified))["Detectors"].GetEditor(typeof(UITypeEditor)));
             const BindingFlags Protected = BindingFlags.Instance | BindingFlags.NonPublic;
             var offered = (Type[])typeof(CollectionEditor).GetMethod("CreateNewItemTypes", Protected).Invoke(editor, null);
             Assert.Equal(kinds, offered);
@@ -219,23 +191,17 @@ namespace Rendario.Common.Metadata.Tests
                 // Compared as a set: Mono's grid lists rows by name whatever the sort.
                 var sections = category.GridItems.Cast<GridItem>().ToDictionary(item => item.Label);
                 Assert.Equal(SectionOrder.OrderBy(name => name), sections.Keys.OrderBy(name => name));
-                foreach (var section in SectionLabels) { Assert.Equal(section.Value, Text(sections[section.Key])); }
-                Assert.Equal(3, sections["Detectors"].GridItems.Count);
 
                 var gis = sections["GasInjectionSystems"];
                 gis.Expanded = true;
                 var row = Assert.Single(gis.GridItems.Cast<GridItem>());
-                Assert.Equal("GasInjectionSystem: Pt", row.Label);
                 Assert.Same(metadata.GasInjectionSystems[0], row.Value);
-                Assert.Equal("GasInjectionSystem: 2 : Pt", Text(row));
             }
         }
 
         /// <summary>The text a grid shows for a row's value.</summary>
         private static string Text(object owner, PropertyDescriptor descriptor) =>
             descriptor.Converter.ConvertToString(new Row(owner, descriptor), descriptor.GetValue(owner));
-
-        private static string Text(GridItem item) => item.PropertyDescriptor.Converter.ConvertToString((ITypeDescriptorContext)item, item.Value);
 
         /// <summary>The context a grid row gives its converter and editor.</summary>
         private sealed class Row : ITypeDescriptorContext

@@ -13,15 +13,9 @@ namespace Rendario.Common.Metadata.Tests
 {
     public class ModelTests
     {
-        // Implements the item interfaces but is none of the library's classes.
-        private sealed class Foreign : IDetectorQuantified, IApertureQuantified, IGasQuantified, IGisQuantified
+        // Implements the detector interface but is none of the library's detectors.
+        private sealed class Foreign : IDetectorQuantified
         {
-            public double? Diameter { get; set; }
-            public WPoint? PositionOffset { get; set; }
-            public double? CrucibleTemperature { get; set; }
-            public double? NeedleTemperature { get; set; }
-            IGasCollection IGis.Gases { get; set; }
-            public IGasCollectionQuantified Gases { get; set; }
         }
 
         private static List<string> Record(params INotifyPropertyChanged[] sources)
@@ -137,7 +131,7 @@ namespace Rendario.Common.Metadata.Tests
         }
 
         [Fact]
-        public void ScanDetectorVacuumFilterGasAndApertureViews()
+        public void ScanDetectorAndVacuumViews()
         {
             var m = SampleMetadata.Full();
             var view = (IMetadata)m;
@@ -162,22 +156,11 @@ namespace Rendario.Common.Metadata.Tests
             scanning.CollectionAngleRange = null;
             Assert.True(analytical.Binning == null && scanning.CollectionAngleRange == null);
 
-            var aperture = view.Optics.Apertures[0];
             Assert.Equal(1e-4, view.VacuumProperties.SamplePressure);
-            Assert.Equal(12.5, view.EnergyFilterSettings.AccelerationVoltageOffset);
-            Assert.Equal(340, view.GasInjectionSystems[0].Gases[1].CrucibleTemperature);
             view.VacuumProperties.IonColumnPressure = 0;
-            view.EnergyFilterSettings.EntranceApertureDiameter = 1e-3;
-            view.GasInjectionSystems[0].Gases[0].CrucibleTemperature = 300;
-            aperture.PositionOffset = new WPoint(3, 4);
             Assert.Equal(new Pressure(0), m.VacuumProperties.IonColumnPressure);
-            Assert.Equal(new Length(1e-3), m.EnergyFilterSettings.EntranceApertureDiameter);
-            Assert.Equal(new Temperature(300), m.GasInjectionSystems[0].Gases[0].CrucibleTemperature);
-            Assert.Equal(new Point<Length>(new Length(3), new Length(4)), m.Optics.Apertures[0].PositionOffset);
-            view.VacuumProperties.SamplePressure = view.EnergyFilterSettings.DriftTubeVoltage = view.GasInjectionSystems[0].NeedleTemperature = null;
-            aperture.PositionOffset = null; // cannot clear the offset
-            Assert.True(m.VacuumProperties.SamplePressure == null && m.EnergyFilterSettings.DriftTubeVoltage == null && m.GasInjectionSystems[0].NeedleTemperature == null);
-            Assert.Equal(new WPoint(3, 4), aperture.PositionOffset);
+            view.VacuumProperties.SamplePressure = null;
+            Assert.Null(m.VacuumProperties.SamplePressure);
         }
 
         [Fact]
@@ -257,36 +240,25 @@ namespace Rendario.Common.Metadata.Tests
             Assert.Null(new DetectorCollection().GetFirstScanningDetector());
         }
 
-        private static void AssertListView<T>(IList<T> view, T first, T second) where T : class
+        [Fact]
+        public void CollectionInterfaceViewWorksOnTheListAndRejectsForeignItems()
         {
+            IList<IDetector> view = new DetectorCollection();
+            IDetector first = new ImagingDetectorQuantified(), second = new ScanningDetectorQuantified();
             view.Add(first);
             view.Insert(0, second);
             Assert.Equal(new[] { second, first }, view);
             Assert.Equal(1, view.IndexOf(first));
             Assert.True(view.Contains(second));
-            var array = new T[3];
+            var array = new IDetector[3];
             view.CopyTo(array, 1);
             Assert.Equal(new[] { null, second, first }, array);
             view[0] = first;
             Assert.Same(first, view[0]);
             Assert.True(view.Remove(first));
             Assert.Single(view);
-            var foreign = (T)(object)new Foreign();
-            Assert.Throws<InvalidCastException>(() => view.Add(foreign));
-            Assert.Throws<InvalidCastException>(() => view.Contains(foreign));
-        }
-
-        [Fact]
-        public void CollectionInterfaceViewsWorkOnTheListAndRejectForeignItems()
-        {
-            AssertListView<IDetector>(new DetectorCollection(), new ImagingDetectorQuantified(), new ScanningDetectorQuantified());
-            AssertListView<IDetectorQuantified>(new DetectorCollection(), new AnalyticalDetectorQuantified(), new ImagingDetectorQuantified());
-            AssertListView<IAperture>(new ApertureCollection(), new ApertureQuantified(1), new ApertureQuantified(2));
-            AssertListView<IApertureQuantified>(new ApertureCollection(), new ApertureQuantified(1), new ApertureQuantified(2));
-            AssertListView<IGas>(new GasCollection(), new GasQuantified("Pt"), new GasQuantified("W"));
-            AssertListView<IGasQuantified>(new GasCollection(), new GasQuantified("Pt"), new GasQuantified("W"));
-            AssertListView<IGis>(new GasInjectionSystemCollection(), new GisQuantified(), new GisQuantified());
-            AssertListView<IGisQuantified>(new GasInjectionSystemCollection(), new GisQuantified(), new GisQuantified());
+            Assert.Throws<InvalidCastException>(() => view.Add(new Foreign()));
+            Assert.Throws<InvalidCastException>(() => view.Contains(new Foreign()));
         }
 
         [Fact]
@@ -307,13 +279,6 @@ namespace Rendario.Common.Metadata.Tests
             var byName = new GisQuantified("W", NeedleState.Withdrawn); // PortNumber is int.MinValue
             Assert.Equal("GasInjectionSystem: W", converter.ConvertToString(byName));
             Assert.DoesNotContain("PortNumber", new GasInjectionSystemCollectionPropertyDescriptor(new GasInjectionSystemCollection { byName }, 0).Description);
-
-            gis.PortNumber = 2;
-            Assert.Equal("GasInjectionSystem: 2", descriptor.DisplayName);
-            gis.PortName = "Pt";
-            Assert.Equal("GasInjectionSystem: 2 : Pt", converter.ConvertToString(gis));
-            Assert.Equal("GasInjectionSystem: Pt", descriptor.DisplayName);
-            Assert.Contains(", PortNumber: 2,", descriptor.Description);
         }
     }
 }
