@@ -48,8 +48,8 @@ namespace Rendario.Common.Metadata
         }
 
         /// <summary>
-        /// The drop-down: a date-and-time spin field, which sets the value where a calendar can't
-        /// be used. Enter closes it, Escape closes it and marks the edit as cancelled.
+        /// The drop-down: a date-and-time spin field. Enter closes it, Escape closes it and marks
+        /// the edit as cancelled.
         /// </summary>
         private sealed class DropDownPicker : UserControl
         {
