@@ -353,10 +353,9 @@ namespace Rendario.Common.Metadata
 
         Double? IAnalyticalDetector.AzimuthAngle
         {
-            // These getters rely on an explicit conversion from the quantity type to Double. What
-            // a null quantity converts to depends on that operator, which is defined on the
-            // quantity type.
-            get { return (Double)AzimuthAngle; }
+            // These getters rely on the quantity's conversion to Double?, so a null quantity reads
+            // as null.
+            get { return (Double?)AzimuthAngle; }
             // The setters in this region map a null double to a null quantity and wrap any other
             // value without converting units. For example, 12.5 becomes new Angle(12.5).
             set { AzimuthAngle = value.HasValue ? new Angle(value.Value) : null; }
@@ -372,59 +371,59 @@ namespace Rendario.Common.Metadata
         }
         Double? IAnalyticalDetector.CollectionAngle
         {
-            get { return (Double)CollectionAngle; }
+            get { return (Double?)CollectionAngle; }
             set { CollectionAngle = value.HasValue ? new SolidAngle(value.Value) : null; }
         }
         Double? IAnalyticalDetector.Dispersion
         {
-            get { return (Double)Dispersion; }
+            get { return (Double?)Dispersion; }
             set { Dispersion = value.HasValue ? new ElectronVolt(value.Value) : null; }
         }
         Double? IAnalyticalDetector.ElevationAngle
         {
-            get { return (Double)ElevationAngle; }
+            get { return (Double?)ElevationAngle; }
             set { ElevationAngle = value.HasValue ? new Angle(value.Value) : null; }
         }
         Double? IAnalyticalDetector.InputCountRate
         {
-            get { return (Double)InputCountRate; }
+            get { return (Double?)InputCountRate; }
             set { InputCountRate = value.HasValue ? new Frequency(value.Value) : null; }
         }
         Double? IAnalyticalDetector.LiveTime
         {
-            get { return (Double)LiveTime; }
+            get { return (Double?)LiveTime; }
             set { LiveTime = value.HasValue ? new Time(value.Value) : null; }
         }
         Double? IAnalyticalDetector.MixContribution
         {
-            get { return (Double)MixContribution; }
+            get { return (Double?)MixContribution; }
             // A null assignment here is stored, but the MixContribution getter then hands back a
             // new default instead of null.
             set { MixContribution = value.HasValue ? new RatioPlusMinus(value.Value) : null; }
         }
         Double? IAnalyticalDetector.OutputCountRate
         {
-            get { return (Double)OutputCountRate; }
+            get { return (Double?)OutputCountRate; }
             set { OutputCountRate = value.HasValue ? new Frequency(value.Value) : null; }
         }
         Double? IAnalyticalDetector.PulseProcessTime
         {
-            get { return (Double)PulseProcessTime; }
+            get { return (Double?)PulseProcessTime; }
             set { PulseProcessTime = value.HasValue ? new Time(value.Value) : null; }
         }
         Double? IAnalyticalDetector.RealTime
         {
-            get { return (Double)RealTime; }
+            get { return (Double?)RealTime; }
             set { RealTime = value.HasValue ? new Time(value.Value) : null; }
         }
         Double? IAnalyticalDetector.OffsetEnergy
         {
-            get { return (Double)OffsetEnergy; }
+            get { return (Double?)OffsetEnergy; }
             set { OffsetEnergy = value.HasValue ? new Voltage(value.Value) : null; }
         }
         Double? IAnalyticalDetector.ElectronicsNoise
         {
-            get { return (Double)ElectronicsNoise; }
+            get { return (Double?)ElectronicsNoise; }
             set { ElectronicsNoise = value.HasValue ? new ElectronVolt(value.Value) : null; }
         }
 

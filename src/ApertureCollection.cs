@@ -27,9 +27,11 @@ namespace Rendario.Common.Metadata
         /// <returns>New instance of <see cref="IApertureCollectionQuantified"/></returns>
         public IApertureCollectionQuantified Clone()
         {
-            // Copies the list object, not its items: the clone holds the same ApertureQuantified
-            // instances. Use Copy for independent items.
-            return this.MemberwiseClone() as IApertureCollectionQuantified;
+            // A new list, not new items: the clone holds the same ApertureQuantified instances.
+            // Use Copy for independent items.
+            ApertureCollection result = new ApertureCollection();
+            result.AddRange(this);
+            return result;
         }
         
         /// <summary>

@@ -319,11 +319,12 @@ namespace Rendario.Common.Metadata
 
         /// <summary>
         /// The plain-number IAperture view. Setting null clears Diameter; a number is wrapped in a
-        /// new Length. The getter goes through Length's explicit conversion to double.
+        /// new Length. The getter goes through Length's conversion to double?, so an unset
+        /// Diameter reads null.
         /// </summary>
         double? IAperture.Diameter
         {
-            get { return (double)this.Diameter; }
+            get { return (double?)this.Diameter; }
             set { this.Diameter = value.HasValue ? new Length(value.Value) : null; }
         }
 

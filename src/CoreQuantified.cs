@@ -414,6 +414,7 @@ namespace Rendario.Common.Metadata
         /// <summary>
         /// Both setters and external callers funnel change notifications through here.
         /// </summary>
+        [field: NonSerialized]
         public event PropertyChangedEventHandler PropertyChanged;
         public virtual void OnPropertyChanged(string propertyName)
         {

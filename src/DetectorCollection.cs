@@ -221,10 +221,11 @@ namespace Rendario.Common.Metadata
         public override Object CreateInstance(ITypeDescriptorContext context, IDictionary propertyValues)
         {
             DetectorCollection result = new DetectorCollection();
-            // The list is rebuilt in the order of the dictionary's entries, and every value must
-            // be a DetectorQuantified or the cast throws. For a Hashtable that order is not
-            // guaranteed to match the original.
-            result.AddRange(propertyValues.Cast<DictionaryEntry>().Select(propertyValue => (DetectorQuantified)propertyValue.Value));
+            // The keys are the rows' names, the indexes, so the list is rebuilt in index order
+            // whatever the dictionary's order. Every value must be a DetectorQuantified or the
+            // cast throws.
+            result.AddRange(propertyValues.Cast<DictionaryEntry>().OrderBy(propertyValue => Convert.ToInt32(propertyValue.Key, CultureInfo.InvariantCulture))
+                                          .Select(propertyValue => (DetectorQuantified)propertyValue.Value));
             return result;
         }
     }

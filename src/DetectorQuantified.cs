@@ -223,7 +223,7 @@ abstract public class DetectorQuantified : INotifyPropertyChanged, IDetectorQuan
             }
 
             this.customSectionField = value;
-            this.OnPropertyChanged("CustomSection");
+            this.OnPropertyChanged("CustomSections");
        }
     }
 
@@ -242,6 +242,7 @@ abstract public class DetectorQuantified : INotifyPropertyChanged, IDetectorQuan
 	/// <summary>
 	/// Implements a rudimentary property change event.
 	/// </summary>
+    [field: NonSerialized]
     public event PropertyChangedEventHandler PropertyChanged;
 
 	/// <summary>

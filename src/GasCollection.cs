@@ -151,7 +151,9 @@ namespace Rendario.Common.Metadata
         {
             // The new list holds the same GasQuantified instances as this one, so edits to an item
             // show in both.
-            return (GasCollection)MemberwiseClone();
+            var gasCollection = new GasCollection();
+            gasCollection.AddRange(this);
+            return gasCollection;
         }
 
         /// <summary>

@@ -80,8 +80,9 @@ namespace Rendario.Common.Metadata
         }
 
         /// <summary>
-        /// Returns the item object itself, so the grid edits its properties in place. SetValue and
-        /// ResetValue therefore do nothing.
+        /// Returns the item object itself, so the grid edits its properties in place. ResetValue
+        /// therefore does nothing; SetValue stores the gas that GasConverter.CreateInstance builds
+        /// when a grid rebuilds the row after a child edit.
         /// </summary>
         public override Object GetValue(Object component)
         {
@@ -124,6 +125,7 @@ namespace Rendario.Common.Metadata
 
         public override void SetValue(Object component, Object value)
         {
+            if (index < collection.Count) collection[index] = (GasQuantified)value;
         }
     }
 }

@@ -116,7 +116,7 @@ namespace Rendario.Common.Metadata
         {
             get
             {
-                return (Double)(Quantity)CrucibleTemperature;
+                return (Double?)(Quantity)CrucibleTemperature;
             }
             set
             {
@@ -155,6 +155,7 @@ namespace Rendario.Common.Metadata
 
         #region OnPropertyChanged
 
+        [field: NonSerialized]
         public event PropertyChangedEventHandler PropertyChanged;
         public virtual void OnPropertyChanged(string propertyName)
         {

@@ -308,7 +308,7 @@ namespace Rendario.Common.Metadata
             {
                 if (this.customSectionField != null && this.customSectionField.Equals(value)) return;
                 this.customSectionField = value;
-                this.OnPropertyChanged("CustomSection");
+                this.OnPropertyChanged("CustomSections");
             }
         }
         /// <value>Use this element to define a custom section.
@@ -323,7 +323,7 @@ namespace Rendario.Common.Metadata
 
         #region explicit interface properties
         //Explicit interface properties implemented for Quantified objects.
-        double? IGis.NeedleTemperature { get => (double)this.NeedleTemperature; set => this.NeedleTemperature = value.HasValue ? new Temperature((double)value) : null; }
+        double? IGis.NeedleTemperature { get => (double?)this.NeedleTemperature; set => this.NeedleTemperature = value.HasValue ? new Temperature((double)value) : null; }
         /// <summary>
         /// Both interface views use the one gasesField. The cast means a value that is not a
         /// GasCollection throws InvalidCastException, while null passes through and is replaced by
@@ -376,6 +376,7 @@ namespace Rendario.Common.Metadata
         #region PropertyChanged Event
 
         /// <summary>Occurs when a property value changes. </summary>
+        [field: NonSerialized]
         public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>raises the PropertyChange event</summary>

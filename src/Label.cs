@@ -77,6 +77,7 @@ namespace Rendario.Common.Metadata
 
         #region OnPropertyChanged
 
+        [field: NonSerialized]
         public event PropertyChangedEventHandler PropertyChanged;
 
         public virtual void OnPropertyChanged(string propertyName)

@@ -246,6 +246,7 @@ namespace Rendario.Common.Metadata
         /// <summary>
         ///     Set to observe when class is modified in a 2-way binding scenario
         /// </summary>
+        [field: NonSerialized]
         public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>
@@ -634,6 +635,7 @@ namespace Rendario.Common.Metadata
         /// <summary>
         /// Set to observe when class is modified in a 2-way binding scenario
         /// </summary>
+        [field: NonSerialized]
         public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>

@@ -424,7 +424,7 @@ namespace Rendario.Common.Metadata {
             set {
                 if ((customSectionField != null) && customSectionField.Equals(value)) return;
                 customSectionField = value;
-                OnPropertyChanged("CustomSection");
+                OnPropertyChanged("CustomSections");
             }
         }
 
@@ -567,6 +567,7 @@ namespace Rendario.Common.Metadata {
         
 
         #region INotifyPropertyChanged Members
+        [field: NonSerialized]
         public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>
@@ -803,7 +804,8 @@ namespace Rendario.Common.Metadata {
         /// IMetadata, not in this one. If the XSD is renamed or moved, the stream is null.
         /// </summary>
         private static readonly string XSdResourcePath = "Rendario.Common.Metadata.Interfaces.XSD.RendarioMetadata1.0.xsd";
-        private static readonly StringBuilder ValidationErrors = new StringBuilder();
+        [ThreadStatic]
+        private static StringBuilder ValidationErrors;
 
         /// <summary>
         /// Returns false for any exception, a validation failure included. Use the overload with
@@ -833,9 +835,9 @@ namespace Rendario.Common.Metadata {
 
 
         private static bool validateAgainstXsd(MetadataQuantified metadata) {
-            // The message buffer is static and shared by every call. Clearing it first keeps
-            // messages from an earlier run from failing this one.
-            ValidationErrors.Clear();
+            // Each thread has its own message buffer, and each call starts a new one, so messages
+            // from an earlier or a concurrent run cannot fail this one.
+            ValidationErrors = new StringBuilder();
 
              using (var clsStream = Assembly.GetAssembly(typeof(IMetadata)).GetManifestResourceStream(XSdResourcePath))
             {

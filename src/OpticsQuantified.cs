@@ -1590,18 +1590,12 @@ namespace Rendario.Common.Metadata
                     // only.
                     if ((value.Value.X < -1.0) || (value.Value.X > 1.0))
                     {
-                        // A rejected value does not keep the earlier setting. The field is set to
-                        // (0, 0) before the exception is thrown, and no PropertyChanged is raised
-                        // for that reset. After the exception, the getter returns (0, 0) while
-                        // listeners still hold the last value they were told about.
-                        this.stigmatorRawField = new System.Windows.Point();
+                        // A rejected value keeps the earlier setting, and no PropertyChanged is
+                        // raised.
                         throw new System.ArgumentOutOfRangeException(nameof(value), "X [Electron Column] Must be between -1 and 1.");
                     }
                     if ((value.Value.Y < -3.0) || (value.Value.Y > 3.0))
                     {
-                        // Same reset as for X: the stored value becomes (0, 0) without an event,
-                        // even if X was valid.
-                        this.stigmatorRawField = new System.Windows.Point();
                         throw new System.ArgumentOutOfRangeException(nameof(value), "Y [Ion Column] Must be between -3 and 3.");
                     }
                 }
@@ -1915,10 +1909,7 @@ namespace Rendario.Common.Metadata
                 // throws, while 0 and 2500 are stored.
                 if ((value < 0.0) && (value.HasValue))
                 {
-                    // On rejection the stored value becomes NaN rather than the earlier one, and
-                    // no PropertyChanged is raised for it. The getter then returns NaN until a
-                    // valid value or null is assigned.
-                    this.nominalMagnificationField = double.NaN;
+                    // On rejection the earlier value stays, and no PropertyChanged is raised.
                     throw new System.ArgumentOutOfRangeException(nameof(value), "Must be greater than or equal to 0.0.");
                 }
                 // Reached only for null or non-negative values. An unset field always falls
@@ -2438,9 +2429,8 @@ namespace Rendario.Common.Metadata
 	    {
 		    get
 		    {
-			    // The cast uses Voltage's explicit conversion to double. This line performs no
-			    // null check of its own.
-			    return (double)AccelerationVoltage;
+			    // The cast uses the conversion to double?, so an unset voltage reads as null.
+			    return (double?)AccelerationVoltage;
 		    }
 
 		    set
@@ -2455,8 +2445,8 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                // Angle's conversion to double supplies the number.
-                return (double)BeamConvergence;
+                // Angle's conversion to double? supplies the number.
+                return (double?)BeamConvergence;
             }
 
             set
@@ -2470,8 +2460,8 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                // Current's conversion to double supplies the number.
-                return (double)BeamCurrent;
+                // Current's conversion to double? supplies the number.
+                return (double?)BeamCurrent;
             }
 
             set
@@ -2485,7 +2475,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double)BeamCurrentSelected;
+                return (double?)BeamCurrentSelected;
             }
 
             set
@@ -2499,7 +2489,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double)BeamDiameter;
+                return (double?)BeamDiameter;
             }
 
             set
@@ -2555,7 +2545,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double)CameraLength;
+                return (double?)CameraLength;
             }
 
             set
@@ -2569,7 +2559,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double)DecelerationVoltage;
+                return (double?)DecelerationVoltage;
             }
 
             set
@@ -2584,7 +2574,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double)Defocus;
+                return (double?)Defocus;
             }
 
             set
@@ -2598,7 +2588,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double)EmissionCurrent;
+                return (double?)EmissionCurrent;
             }
 
             set
@@ -2612,7 +2602,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double)EucentricWorkingDistance;
+                return (double?)EucentricWorkingDistance;
             }
 
             set
@@ -2626,7 +2616,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double)ExtractorVoltage;
+                return (double?)ExtractorVoltage;
             }
 
             set
@@ -2640,7 +2630,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double)FibL1Voltage;
+                return (double?)FibL1Voltage;
             }
 
             set
@@ -2654,7 +2644,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double)FibL2Voltage;
+                return (double?)FibL2Voltage;
             }
 
             set
@@ -2668,7 +2658,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double)FibL0Voltage;
+                return (double?)FibL0Voltage;
             }
 
             set
@@ -2699,7 +2689,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double)Focus;
+                return (double?)Focus;
             }
 
             set
@@ -2771,7 +2761,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double)STEMFocus;
+                return (double?)STEMFocus;
             }
 
             set
@@ -2785,7 +2775,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double)SamplePreTiltAngle;
+                return (double?)SamplePreTiltAngle;
             }
 
             set
@@ -2822,7 +2812,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double)ScreenCurrent;
+                return (double?)ScreenCurrent;
             }
 
             set
@@ -2836,7 +2826,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double)SphericalAberration;
+                return (double?)SphericalAberration;
             }
 
             set
@@ -2850,7 +2840,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double)SpotSize;
+                return (double?)SpotSize;
             }
 
             set
@@ -2864,7 +2854,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double)WehneltBias;
+                return (double?)WehneltBias;
             }
 
             set
@@ -2878,7 +2868,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double)WorkingDistance;
+                return (double?)WorkingDistance;
             }
 
             set
@@ -3105,6 +3095,7 @@ namespace Rendario.Common.Metadata
 		/// <summary>
 		/// Triggered when a property is changed.
 		/// </summary>
+		[field: System.NonSerialized]
 		public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>

@@ -208,6 +208,7 @@ namespace Rendario.Common.Metadata
         /// <summary>
         /// Propeties-changed handler.
         /// </summary>
+        [field: NonSerialized]
         public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>

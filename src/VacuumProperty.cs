@@ -205,6 +205,7 @@ namespace Rendario.Common.Metadata
         /// <summary>
         /// Propeties-changed handler.
         /// </summary>
+        [field: NonSerialized]
         public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>

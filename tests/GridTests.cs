@@ -71,6 +71,26 @@ namespace Rendario.Common.Metadata.Tests
             Assert.Equal(collection.Cast<object>(), children.Select(c => c.GetValue(collection)));
         }
 
+        /// <summary>A grid whose row's converter creates instances rebuilds the row's value after a child edit.</summary>
+        [Fact]
+        public void ChildEditsRebuildTheRowsValueInPlaceAndInOrder()
+        {
+            var metadata = SampleMetadata.Full();
+            var gases = metadata.GasInjectionSystems[0].Gases;
+            var gasRow = new GasCollectionPropertyDescriptor(gases, 0);
+            var context = new Row(gases, gasRow);
+            Assert.True(gasRow.Converter.GetCreateInstanceSupported(context));
+            gasRow.SetValue(gases, gasRow.Converter.CreateInstance(context, new Hashtable { { "GasType", "Xe" }, { "CrucibleTemperature", new Temperature(300) } }));
+            Assert.Equal("Xe", gases[0].GasType);
+
+            var detectors = metadata.Detectors;
+            for (var i = 0; i < 9; i++) { detectors.Add(new ScanningDetectorQuantified()); }
+            var descriptor = TypeDescriptor.GetProperties(metadata)["Detectors"];
+            var rows = new Hashtable();
+            foreach (PropertyDescriptor row in descriptor.Converter.GetProperties(new Row(metadata, descriptor), detectors, null)) { rows[row.Name] = row.GetValue(detectors); }
+            Assert.Equal(detectors, (DetectorCollection)descriptor.Converter.CreateInstance(new Row(metadata, descriptor), rows));
+        }
+
         [Fact]
         public void TypedTextBecomesThePropertysValueAndIsSerialized()
         {

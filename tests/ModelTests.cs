@@ -85,13 +85,19 @@ namespace Rendario.Common.Metadata.Tests
 
             var apertures = m.Optics.Apertures;
             var apertureCopy = (ApertureCollection)apertures.Copy();
-            Assert.Same(apertures[1], ((ApertureCollection)apertures.Clone())[1]);
+            var apertureClone = (ApertureCollection)apertures.Clone();
+            Assert.Same(apertures[1], apertureClone[1]);
+            apertureClone[0] = apertures[1];
+            Assert.NotSame(apertures[1], apertures[0]);
             Assert.NotSame(apertures[1], apertureCopy[1]);
             SerializationTests.AssertSameValues(apertures, apertureCopy, "Apertures");
 
             var gis = m.GasInjectionSystems[0];
             var gisCopy = (GisQuantified)gis.Copy();
-            Assert.Same(gis.Gases[1], ((GasCollection)gis.Gases.Clone())[1]);
+            var gasClone = (GasCollection)gis.Gases.Clone();
+            Assert.Same(gis.Gases[1], gasClone[1]);
+            gasClone[0] = gis.Gases[1];
+            Assert.NotSame(gis.Gases[1], gis.Gases[0]);
             Assert.NotSame(gis.Gases[1], ((GasCollection)gis.Gases.Copy())[1]);
             Assert.Same(gis.Gases, ((GisQuantified)gis.Clone()).Gases);
             Assert.NotSame(gis.Gases[0], gisCopy.Gases[0]);
@@ -116,6 +122,7 @@ namespace Rendario.Common.Metadata.Tests
             optics.BeamTilt = optics.GunStigmatorRaw = null;
             optics.ObjectiveLensIntensity = optics.DecelerationVoltage = null;
             Assert.True(m.Optics.BeamTilt == null && m.Optics.GunStigmatorRaw == null && m.Optics.ObjectiveLensIntensity == null && m.Optics.LandingEnergy == null);
+            Assert.Null(optics.DecelerationVoltage);
 
             var stage = ((IMetadata)m).StageSettings;
             var p = stage.StagePosition;
@@ -161,6 +168,11 @@ namespace Rendario.Common.Metadata.Tests
             Assert.Equal(new Pressure(0), m.VacuumProperties.IonColumnPressure);
             view.VacuumProperties.SamplePressure = null;
             Assert.Null(m.VacuumProperties.SamplePressure);
+
+            // Unset quantities read as null through every view.
+            IScanSettings scan = new ScanSettingsQuantified(new Size(512, 512), null);
+            Assert.All(new[] { ((IAperture)new ApertureQuantified()).Diameter, ((IGas)new GasQuantified("Xe")).CrucibleTemperature, ((IGis)new GisQuantified()).NeedleTemperature,
+                               scan.DwellTime, scan.ScanRotation, ((IAnalyticalDetector)new AnalyticalDetectorQuantified()).AzimuthAngle }, value => Assert.Null(value));
         }
 
         [Fact]
@@ -170,6 +182,7 @@ namespace Rendario.Common.Metadata.Tests
             var optics = m.Optics;
             var imaging = new ImagingDetectorQuantified();
             var names = Record(optics, imaging, m.StageSettings);
+            var sections = new CustomSectionCollection();
             m.PropertyChanged += (s, e) => names.Add(e.PropertyName);
             m.Core.PropertyChanged += (s, e) => names.Add(e.PropertyName);
             for (var i = 0; i < 2; i++)
@@ -181,16 +194,18 @@ namespace Rendario.Common.Metadata.Tests
                 ((IOptics)optics).BeamCurrent = 1e-9;
                 imaging.Shutters = new ShutterCollection { "A" };
                 imaging.Binning = new PointUInt(2, 2);
+                imaging.CustomSections = sections;
                 m.StageSettings.StagePosition = new StagePositionQuantified(new Length(1), new Length(2), new Length(3));
                 m.Core.Guid = SampleMetadata.CoreGuid;
+                m.CustomSections = sections;
                 m.Optics = optics;
             }
             optics.AccelerationVoltage = new Voltage(6);
             m.Optics = null;
             Assert.Equal(new[]
                          {
-                             "AccelerationVoltage", "NominalMagnification", "StigmatorRaw", "OpticalMode", "BeamCurrent", "Shutters", "Binning",
-                             "StagePosition", "Guid", "AccelerationVoltage", "Optics"
+                             "AccelerationVoltage", "NominalMagnification", "StigmatorRaw", "OpticalMode", "BeamCurrent", "Shutters", "Binning", "CustomSections",
+                             "StagePosition", "Guid", "CustomSections", "AccelerationVoltage", "Optics"
                          }, names);
         }
 
@@ -208,9 +223,9 @@ namespace Rendario.Common.Metadata.Tests
             Assert.Equal(100, optics.IlluminationIntensityNormalized);
             foreach (var stigmator in new[] { new WPoint(1.01, 0), new WPoint(-1.01, 0), new WPoint(0, 3.01), new WPoint(0, -3.01) })
                 Assert.Throws<ArgumentOutOfRangeException>(() => optics.StigmatorRaw = stigmator);
-            Assert.Equal(new WPoint(0, 0), optics.StigmatorRaw); // a rejected stigmator resets to (0, 0)
+            Assert.Equal(new WPoint(1, -3), optics.StigmatorRaw);
             Assert.Throws<ArgumentOutOfRangeException>(() => optics.NominalMagnification = -1);
-            Assert.True(double.IsNaN(optics.NominalMagnification.Value)); // a rejected magnification leaves NaN
+            Assert.Equal(0, optics.NominalMagnification);
 
             Assert.Throws<ArgumentOutOfRangeException>(() => detector.ContrastNormalized = 100.5);
             Assert.Throws<ArgumentOutOfRangeException>(() => detector.ContrastNormalized = -0.5);
