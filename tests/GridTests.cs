@@ -73,7 +73,7 @@ namespace Rendario.Common.Metadata.Tests
 
         /// <summary>A grid whose row's converter creates instances rebuilds the row's value after a child edit.</summary>
         [Fact]
-        public void ChildEditsRebuildTheRowsValueInPlaceAndInOrder()
+        public void ChildEditsRebuildTheRowsValueAndKeepTheOrder()
         {
             var metadata = SampleMetadata.Full();
             var gases = metadata.GasInjectionSystems[0].Gases;
