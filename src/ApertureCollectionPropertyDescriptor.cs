@@ -96,8 +96,8 @@ namespace Rendario.Common.Metadata
                 // index gives "Aperture".
                 if (index < this.collection.Count)
                 {
-                    ApertureQuantified x = this.collection[index] as ApertureQuantified;
-                    return (x.Number == int.MinValue ? (string.IsNullOrEmpty(x.Name) ? "Aperture" : "Aperture: " + x.Name) : (string.IsNullOrEmpty(x.Name) ? "Aperture: " + x.Number : "Aperture: " + x.Number + " : " + x.Name));
+                    ApertureQuantified aperture = this.collection[index];
+                    return (aperture.Number == int.MinValue ? (string.IsNullOrEmpty(aperture.Name) ? "Aperture" : "Aperture: " + aperture.Name) : (string.IsNullOrEmpty(aperture.Name) ? "Aperture: " + aperture.Number : "Aperture: " + aperture.Number + " : " + aperture.Name));
                 }
                 return "Aperture";
             }
@@ -115,10 +115,10 @@ namespace Rendario.Common.Metadata
             {
                 if (index < this.collection.Count)
                 {
-                    ApertureQuantified x = this.collection[index] as ApertureQuantified;
+                    ApertureQuantified aperture = this.collection[index];
                     // Same label as DisplayName, followed by ", Type: " and the enum value's name
                     // when Type is set. A stale index gives an empty description.
-                    return (x.Number == int.MinValue ? (string.IsNullOrEmpty(x.Name) ? "Aperture" : "Aperture: " + x.Name) : (string.IsNullOrEmpty(x.Name) ? "Aperture: " + x.Number : "Aperture: " + x.Number + " : " + x.Name)) + (x.Type.HasValue ? ", Type: " + x.Type : string.Empty);
+                    return (aperture.Number == int.MinValue ? (string.IsNullOrEmpty(aperture.Name) ? "Aperture" : "Aperture: " + aperture.Name) : (string.IsNullOrEmpty(aperture.Name) ? "Aperture: " + aperture.Number : "Aperture: " + aperture.Number + " : " + aperture.Name)) + (aperture.Type.HasValue ? ", Type: " + aperture.Type : string.Empty);
                 }
                 return string.Empty;
             }

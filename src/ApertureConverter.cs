@@ -47,10 +47,10 @@ namespace Rendario.Common.Metadata
         {
             if (destinationType == typeof(string) && value is ApertureQuantified)
             {
-                ApertureQuantified a = value as ApertureQuantified;
+                ApertureQuantified aperture = value as ApertureQuantified;
                 // Only Type appears here, not Number or Name. A set Type prints its enum name,
                 // e.g. "Aperture: " plus that name; an unset Type gives "Aperture".
-                return a.Type == null ? "Aperture" : "Aperture: " + a.Type.ToString();
+                return aperture.Type == null ? "Aperture" : "Aperture: " + aperture.Type.ToString();
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }

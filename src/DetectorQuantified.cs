@@ -35,7 +35,7 @@ abstract public class DetectorQuantified : INotifyPropertyChanged, IDetectorQuan
     private CustomPropertyCollectionCollection customPropertiesField;
 
     [EditorBrowsable(EditorBrowsableState.Never)]
-    private CustomSectionCollection customSectionField;
+    private CustomSectionCollection customSectionsField;
 
     /// <summary>
     /// String indicating the type of detector. (The UI Name).
@@ -214,15 +214,15 @@ abstract public class DetectorQuantified : INotifyPropertyChanged, IDetectorQuan
     	// As with CustomProperties, the first read stores an empty collection, so the XML
     	// serializer and the grid always see a non-null list.
     	get { return
-            this.customSectionField ?? (this.customSectionField = new CustomSectionCollection () ); }
+            this.customSectionsField ?? (this.customSectionsField = new CustomSectionCollection () ); }
         set 
         {
-            if (  this.customSectionField != null && this.customSectionField.Equals(value))
+            if (  this.customSectionsField != null && this.customSectionsField.Equals(value))
             {
                 return;
             }
 
-            this.customSectionField = value;
+            this.customSectionsField = value;
             this.OnPropertyChanged("CustomSections");
        }
     }

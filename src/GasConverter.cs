@@ -50,20 +50,20 @@ namespace Rendario.Common.Metadata
 
 			// Only GasQuantified values get the custom string and constructor forms; anything
 			// else, including null, falls through to the base converter.
-			GasQuantified mds = value as GasQuantified;
+			GasQuantified gas = value as GasQuantified;
 
-			if ( mds != null )
+			if ( gas != null )
 			{
 				if (destinationType == typeof(string))
 				{
 					// A missing or NaN crucible temperature counts as unset, so the grid shows
 					// only the gas, for example "Gas: Ar" with no bracketed part.
-					if (mds.CrucibleTemperature != null && !double.IsNaN((double) mds.CrucibleTemperature))
+					if (gas.CrucibleTemperature != null && !double.IsNaN((double) gas.CrucibleTemperature))
 					{
-						return string.Format("Gas: {0} ({1})", mds.GasType, mds.CrucibleTemperature);
+						return string.Format("Gas: {0} ({1})", gas.GasType, gas.CrucibleTemperature);
 					}
 
-					return string.Format("Gas: {0}", mds.GasType);
+					return string.Format("Gas: {0}", gas.GasType);
 
 				}
 
@@ -78,7 +78,7 @@ namespace Rendario.Common.Metadata
 					{
 						// The arguments must follow the constructor's parameter order: gas type
 						// first, then crucible temperature.
-						return new InstanceDescriptor(ci, new IComparable[] { mds.GasType, mds.CrucibleTemperature });
+						return new InstanceDescriptor(ci, new IComparable[] { gas.GasType, gas.CrucibleTemperature });
 					}
 				}
 			}
@@ -116,10 +116,10 @@ namespace Rendario.Common.Metadata
 
 			// These keys must match the property names listed in GetProperties. A value of the
 			// wrong type makes the cast below throw.
-			object t = propertyValues["GasType"];
-			object o = propertyValues["CrucibleTemperature"];
+			object gasType = propertyValues["GasType"];
+			object crucibleTemperature = propertyValues["CrucibleTemperature"];
 
-			return new GasQuantified((string)t, (Quantities.Temperature) o );
+			return new GasQuantified((string)gasType, (Quantities.Temperature) crucibleTemperature );
 		}
 
 		/// <summary>

@@ -33,7 +33,7 @@ namespace Rendario.Common.Metadata
         [EditorBrowsable(EditorBrowsableState.Never)]
         private CustomPropertyCollectionCollection customPropertiesField;
         [EditorBrowsable(EditorBrowsableState.Never)]
-        private CustomSectionCollection customSectionField;
+        private CustomSectionCollection customSectionsField;
         #endregion
 
         /// <summary>Initializes a new instance of the <see cref="GisQuantified"/> class.</summary>
@@ -303,11 +303,11 @@ namespace Rendario.Common.Metadata
         public CustomSectionCollection CustomSections
         {
             // CustomSections is created lazily like Gases and never reads as null.
-            get => this.customSectionField ?? (this.customSectionField = new CustomSectionCollection());
+            get => this.customSectionsField ?? (this.customSectionsField = new CustomSectionCollection());
             set
             {
-                if (this.customSectionField != null && this.customSectionField.Equals(value)) return;
-                this.customSectionField = value;
+                if (this.customSectionsField != null && this.customSectionsField.Equals(value)) return;
+                this.customSectionsField = value;
                 this.OnPropertyChanged("CustomSections");
             }
         }
@@ -395,7 +395,7 @@ namespace Rendario.Common.Metadata
         internal bool ShouldSerializeClass()
         {
             var methodInfos = this.GetType().GetMethods();
-            var methodNames = from methodInfo in methodInfos
+            var shouldSerializeMethods = from methodInfo in methodInfos
                               where methodInfo.Name.Contains("ShouldSerialize") && methodInfo.Name != MethodBase.GetCurrentMethod().Name
                               select methodInfo;
             // Every public method of the runtime type whose name contains ShouldSerialize is
@@ -403,7 +403,7 @@ namespace Rendario.Common.Metadata
             // parameters would make Invoke throw, and one not returning bool would fail the cast.
             // Any stops at the first true, so later checks are skipped. When every value is unset,
             // the result is false.
-            return methodNames.Any(methodInfo => (bool)methodInfo.Invoke(this, null));
+            return shouldSerializeMethods.Any(methodInfo => (bool)methodInfo.Invoke(this, null));
         }
         #endregion
     }

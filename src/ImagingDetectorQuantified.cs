@@ -520,8 +520,7 @@ namespace Rendario.Common.Metadata
             set
             {
                 // Each coordinate is wrapped in a Length, and a null value clears the property.
-                Point<Length>? nValue = value != null ? new Point<Length>(new Length(value.Value.X), new Length(value.Value.Y)) : (Point<Length>?)null;
-                ScintillatorPixelSize = nValue;
+                ScintillatorPixelSize = value != null ? new Point<Length>(new Length(value.Value.X), new Length(value.Value.Y)) : (Point<Length>?)null;
             }
         }
         #endregion

@@ -113,7 +113,7 @@ namespace Rendario.Common.Metadata {
         /// CustomSection element per entry.
         /// </summary>
         [EditorBrowsable(EditorBrowsableState.Never)]
-        private CustomSectionCollection customSectionField;
+        private CustomSectionCollection customSectionsField;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="MetadataQuantified"/> class.
@@ -420,10 +420,10 @@ namespace Rendario.Common.Metadata {
         [Category("Metadata")]
         [Description("Any Arbitrary application defined xml.")]
         public CustomSectionCollection CustomSections {
-            get { return customSectionField ?? (customSectionField = new CustomSectionCollection()); }
+            get { return customSectionsField ?? (customSectionsField = new CustomSectionCollection()); }
             set {
-                if ((customSectionField != null) && customSectionField.Equals(value)) return;
-                customSectionField = value;
+                if ((customSectionsField != null) && customSectionsField.Equals(value)) return;
+                customSectionsField = value;
                 OnPropertyChanged("CustomSections");
             }
         }
@@ -733,9 +733,9 @@ namespace Rendario.Common.Metadata {
         /// returned.
         /// </summary>
         public static bool LoadFromFile(string fileName, out IMetadataQuantified obj, out Exception exception) {
-            MetadataQuantified o;
-            var result = LoadFromFile(fileName, out o, out exception);
-            obj = o;
+            MetadataQuantified metadata;
+            var result = LoadFromFile(fileName, out metadata, out exception);
+            obj = metadata;
             return result;
         }
 
@@ -746,32 +746,32 @@ namespace Rendario.Common.Metadata {
 
         public static bool LoadFromFile(string fileName, out IMetadataQuantified obj) {
             Exception exception;
-            MetadataQuantified o;
-            var result = LoadFromFile(fileName, out o, out exception);
-            obj = o;
+            MetadataQuantified metadata;
+            var result = LoadFromFile(fileName, out metadata, out exception);
+            obj = metadata;
             return result;
         }
         
         public static MetadataQuantified LoadFromFile(string fileName) {
             FileStream fs = null;
-            StreamReader stringReader = null;
+            StreamReader streamReader = null;
             try {
                 fs = new FileStream(fileName, FileMode.Open, FileAccess.Read);
                 // StreamReader detects the byte order mark, so UTF-16 files written by SaveToFile
                 // and plain UTF-8 files both decode.
-                stringReader = new StreamReader(fs);
-                var xml = stringReader.ReadToEnd();
+                streamReader = new StreamReader(fs);
+                var xml = streamReader.ReadToEnd();
                 // Closing before parsing releases the file while deserialization runs. The Dispose
                 // calls below then only matter if reading throws, and a second Dispose has no
                 // effect.
-                stringReader.Close();
+                streamReader.Close();
                 fs.Close();
 
                 return Deserialize(xml);
             }
             finally {
                 if (fs != null) fs.Dispose();
-                if (stringReader != null) stringReader.Dispose();
+                if (streamReader != null) streamReader.Dispose();
             }
         }
         #endregion
@@ -803,7 +803,7 @@ namespace Rendario.Common.Metadata {
         /// The resource is looked up by exact, case-sensitive name in the assembly that defines
         /// IMetadata, not in this one. If the XSD is renamed or moved, the stream is null.
         /// </summary>
-        private static readonly string XSdResourcePath = "Rendario.Common.Metadata.Interfaces.XSD.RendarioMetadata1.0.xsd";
+        private static readonly string XsdResourcePath = "Rendario.Common.Metadata.Interfaces.XSD.RendarioMetadata1.0.xsd";
         [ThreadStatic]
         private static StringBuilder ValidationErrors;
 
@@ -839,7 +839,7 @@ namespace Rendario.Common.Metadata {
             // from an earlier or a concurrent run cannot fail this one.
             ValidationErrors = new StringBuilder();
 
-             using (var clsStream = Assembly.GetAssembly(typeof(IMetadata)).GetManifestResourceStream(XSdResourcePath))
+             using (var xsdStream = Assembly.GetAssembly(typeof(IMetadata)).GetManifestResourceStream(XsdResourcePath))
             {
 
                 var settings = new XmlReaderSettings();
@@ -857,11 +857,11 @@ namespace Rendario.Common.Metadata {
                 // If the embedded resource is not found, no schema is added. The reader then
                 // reports the unmatched content as warnings, which the callback records, so
                 // validation fails rather than succeeds.
-                if (clsStream != null)
+                if (xsdStream != null)
                 {
                     // A null target namespace makes the schema set use the namespace the schema
                     // file declares.
-                    settings.Schemas.Add(null, XmlReader.Create(clsStream));
+                    settings.Schemas.Add(null, XmlReader.Create(xsdStream));
                 }
 
                 using (var ms = metadata.serializeToStream()) {

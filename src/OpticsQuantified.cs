@@ -1108,7 +1108,7 @@ namespace Rendario.Common.Metadata
 		}
 
         [EditorBrowsable(EditorBrowsableState.Never)]
-        private Rendario.Common.Quantities.Length beamdiameterField;
+        private Rendario.Common.Quantities.Length beamDiameterField;
         /// <summary>
         /// Diameter of the beam (m) at the sample.
         /// </summary>
@@ -1118,17 +1118,15 @@ namespace Rendario.Common.Metadata
         {
             get
             {
-                return beamdiameterField;
+                return beamDiameterField;
             }
             set
             {
-                // The field name differs in case from the property, but nameof keeps the event
-                // name as BeamDiameter.
-                if ((this.beamdiameterField != null) && (this.beamdiameterField.Equals(value)))
+                if ((this.beamDiameterField != null) && (this.beamDiameterField.Equals(value)))
                 {
                     return;
                 }
-                this.beamdiameterField = value;
+                this.beamDiameterField = value;
                 OnPropertyChanged(nameof(BeamDiameter));
             }
         }
@@ -2503,18 +2501,17 @@ namespace Rendario.Common.Metadata
 	    {
 		    get
 		    {
-			    var bv = this.BeamShift;
+			    var beamShift = this.BeamShift;
 			    // The quantity point is converted to System.Windows.Point by a cast defined on the
 			    // point type. Null stays null.
-			    return bv.HasValue ? (System.Windows.Point)bv.Value : (System.Windows.Point?)null;
+			    return beamShift.HasValue ? (System.Windows.Point)beamShift.Value : (System.Windows.Point?)null;
             }
 
 		    set
 		    {
 			    // X and Y are each wrapped as a Length. Null clears BeamShift, and through that
 			    // setter a second null raises no event.
-			    var bv = value.HasValue ? new Quantities.Point<Quantities.Length>(new Quantities.Length(value.Value.X), new Quantities.Length(value.Value.Y)) : ((Quantities.Point<Quantities.Length>?) null);
-				this.BeamShift = bv;
+				this.BeamShift = value.HasValue ? new Quantities.Point<Quantities.Length>(new Quantities.Length(value.Value.X), new Quantities.Length(value.Value.Y)) : ((Quantities.Point<Quantities.Length>?) null);
 		    }
 	    }
 
@@ -2522,9 +2519,9 @@ namespace Rendario.Common.Metadata
 	    {
 		    get
 		    {
-			    var gg = this.BeamTilt;
+			    var beamTilt = this.BeamTilt;
 			    // Null stays null. Otherwise the Angle pair is converted by the point cast.
-			    return gg.HasValue ? (System.Windows.Point)gg.Value : (System.Windows.Point?)null;
+			    return beamTilt.HasValue ? (System.Windows.Point)beamTilt.Value : (System.Windows.Point?)null;
             }
 
 		    set
@@ -2672,16 +2669,15 @@ namespace Rendario.Common.Metadata
 	    {
 		    get
 		    {
-			    var bv = this.FibSteering;
+			    var fibSteering = this.FibSteering;
 			    // Converts the Voltage pair with the point cast. Null stays null.
-			    return bv.HasValue ? (System.Windows.Point)bv.Value : (System.Windows.Point?) null;
+			    return fibSteering.HasValue ? (System.Windows.Point)fibSteering.Value : (System.Windows.Point?) null;
             }
 
 		    set
 		    {
 			    // Each axis is wrapped as a Voltage. Null clears FibSteering.
-			    var bv = value.HasValue ? new Quantities.Point<Quantities.Voltage>(new Quantities.Voltage(value.Value.X), new Quantities.Voltage(value.Value.Y)) : ((Quantities.Point<Quantities.Voltage>?)null);
-				this.FibSteering = bv;
+				this.FibSteering = value.HasValue ? new Quantities.Point<Quantities.Voltage>(new Quantities.Voltage(value.Value.X), new Quantities.Voltage(value.Value.Y)) : ((Quantities.Point<Quantities.Voltage>?)null);
 		    }
 	    }
 
@@ -2703,17 +2699,16 @@ namespace Rendario.Common.Metadata
 	    {
 		    get
 		    {
-			    var bv = FullScanFieldOfView;
+			    var fullScanFieldOfView = FullScanFieldOfView;
 			    // Converts the Length pair. Null stays null.
-			    return bv.HasValue ? (System.Windows.Point)bv.Value : (System.Windows.Point?) null;
+			    return fullScanFieldOfView.HasValue ? (System.Windows.Point)fullScanFieldOfView.Value : (System.Windows.Point?) null;
             }
 
 		    set
 		    {
 			    // Each axis is wrapped as a Length. The setter's Nullable.Equals makes null over
 			    // null silent.
-			    var bv = value.HasValue ? new Quantities.Point<Quantities.Length>(new Quantities.Length(value.Value.X), new Quantities.Length(value.Value.Y)) : ((Quantities.Point<Quantities.Length>?)null);
-				FullScanFieldOfView = bv;
+				FullScanFieldOfView = value.HasValue ? new Quantities.Point<Quantities.Length>(new Quantities.Length(value.Value.X), new Quantities.Length(value.Value.Y)) : ((Quantities.Point<Quantities.Length>?)null);
 		    }
 	    }
 
@@ -2721,9 +2716,9 @@ namespace Rendario.Common.Metadata
 	    {
 		    get
 		    {
-			    var gg = this.ImageShift;
+			    var imageShift = this.ImageShift;
 			    // Converts the Length pair. Null stays null.
-			    return gg.HasValue ? (System.Windows.Point)gg.Value : (System.Windows.Point?) null;
+			    return imageShift.HasValue ? (System.Windows.Point)imageShift.Value : (System.Windows.Point?) null;
             }
 
 		    set
@@ -2789,9 +2784,9 @@ namespace Rendario.Common.Metadata
 	    {
 		    get
 		    {
-			    var bv = ScanFieldOfView;
+			    var scanFieldOfView = ScanFieldOfView;
 			    // Converts the Length pair. Null stays null.
-			    return bv.HasValue ? (System.Windows.Point)bv.Value : (System.Windows.Point?) null;
+			    return scanFieldOfView.HasValue ? (System.Windows.Point)scanFieldOfView.Value : (System.Windows.Point?) null;
             }
 
 		    set

@@ -50,7 +50,7 @@ namespace Rendario.Common.Metadata
 
         public static bool ShouldSerialize(this Nullable<Int32> value) { return value != null && value.Value != Int32.MinValue; }
 
-        public static bool ShouldSerialize<TT>(this List<TT> value) { return value != null && value.Count > 0; }
+        public static bool ShouldSerialize<T>(this List<T> value) { return value != null && value.Count > 0; }
 
 
         /// <summary>
@@ -65,7 +65,7 @@ namespace Rendario.Common.Metadata
 
         public static bool ShouldSerialize(this Nullable<PointUInt> value) { return value == null ? false : !value.Value.IsEmpty; }
 
-        public static bool ShouldSerialize<TT>(this Nullable<Rendario.Common.Quantities.Point<TT>> value) where TT : Rendario.Common.Quantities.Quantity, new() { return value == null ? false : !value.Value.IsEmpty; }
+        public static bool ShouldSerialize<T>(this Nullable<Rendario.Common.Quantities.Point<T>> value) where T : Rendario.Common.Quantities.Quantity, new() { return value == null ? false : !value.Value.IsEmpty; }
 
         public static bool ShouldSerialize(this Rendario.Common.Quantities.Quantity value) { return !Quantity.IsNullOrNaN(value); }
 

@@ -170,11 +170,11 @@ namespace Rendario.Common.Metadata
                 // An empty position returns the default struct rather than one built from its
                 // components.
                 if (this.StagePosition.IsEmpty) return new Rendario.Common.Metadata.Interfaces.StagePosition();
-                Tilt t = new Tilt();
+                Tilt tilt = new Tilt();
                 // Without a tilt the result carries an empty Tilt rather than none, so a reader
                 // cannot tell a missing tilt from an empty one.
-                if (this.StagePosition.Tilt != null) t = new Tilt(this.StagePosition.Tilt.Value.Alpha, this.StagePosition.Tilt.Value.Beta);
-                return new Rendario.Common.Metadata.Interfaces.StagePosition(this.StagePosition.X, this.StagePosition.Y, this.StagePosition.Z, this.StagePosition.Rotation, t);
+                if (this.StagePosition.Tilt != null) tilt = new Tilt(this.StagePosition.Tilt.Value.Alpha, this.StagePosition.Tilt.Value.Beta);
+                return new Rendario.Common.Metadata.Interfaces.StagePosition(this.StagePosition.X, this.StagePosition.Y, this.StagePosition.Z, this.StagePosition.Rotation, tilt);
             }
             set
             {
@@ -186,20 +186,20 @@ namespace Rendario.Common.Metadata
                     return;
                 }
                 // A missing tilt becomes an empty TiltQuantified rather than staying absent.
-                TiltQuantified t = new TiltQuantified();
+                TiltQuantified tilt = new TiltQuantified();
                 if (value.Tilt != null)
                 {
                     // Each angle stays null when its component is missing, so a tilt given only
                     // alpha keeps beta null.
-                    Angle a = null;
-                    Angle b = null;
-                    if (value.Tilt.Value.Alpha != null) a = new Angle(value.Tilt.Value.Alpha.Value);
-                    if (value.Tilt.Value.Beta != null) b = new Angle(value.Tilt.Value.Beta.Value);
-                    t = new TiltQuantified(a, b);
+                    Angle alpha = null;
+                    Angle beta = null;
+                    if (value.Tilt.Value.Alpha != null) alpha = new Angle(value.Tilt.Value.Alpha.Value);
+                    if (value.Tilt.Value.Beta != null) beta = new Angle(value.Tilt.Value.Beta.Value);
+                    tilt = new TiltQuantified(alpha, beta);
                 }
                 // Unlike the tilt angles, X, Y, Z and rotation are always wrapped in new
                 // quantities.
-                this.StagePosition = new StagePositionQuantified(new Length(value.X), new Length(value.Y), new Length(value.Z), new Angle(value.Rotation), t);
+                this.StagePosition = new StagePositionQuantified(new Length(value.X), new Length(value.Y), new Length(value.Z), new Angle(value.Rotation), tilt);
             }
         }
 
@@ -219,8 +219,8 @@ namespace Rendario.Common.Metadata
         {
             // Copying the delegate first means a handler removed between the check and the call
             // cannot make the call hit null.
-            var evn = PropertyChanged;
-            if (evn != null) evn(this, new PropertyChangedEventArgs(propertyName));
+            var handler = PropertyChanged;
+            if (handler != null) handler(this, new PropertyChangedEventArgs(propertyName));
         }
 
         /// <summary>
@@ -231,11 +231,11 @@ namespace Rendario.Common.Metadata
         internal bool ShouldSerializeClass()
         {
             var methods = this.GetType().GetMethods();
-            var r = from methodInfo in methods
+            var shouldSerializeMethods = from methodInfo in methods
                     where methodInfo.Name.Contains("ShouldSerialize")
                     && methodInfo.Name != System.Reflection.MethodBase.GetCurrentMethod().Name
                     select methodInfo;
-            var result = r.Any(methodInfo => (bool)methodInfo.Invoke(this, null));
+            var result = shouldSerializeMethods.Any(methodInfo => (bool)methodInfo.Invoke(this, null));
             return result;
         }
     }

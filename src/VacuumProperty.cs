@@ -216,8 +216,8 @@ namespace Rendario.Common.Metadata
         {
             // Copying the delegate first means a handler removed between the check and the call
             // cannot make the call hit null.
-            var evn = PropertyChanged;
-            if (evn != null) evn(this, new PropertyChangedEventArgs(propertyName));
+            var handler = PropertyChanged;
+            if (handler != null) handler(this, new PropertyChangedEventArgs(propertyName));
         }
 
         #region IVacuumProperties Members
@@ -276,14 +276,14 @@ namespace Rendario.Common.Metadata
         internal bool ShouldSerializeClass()
         {
             var methods = this.GetType().GetMethods();
-            var r = from methodInfo in methods
+            var shouldSerializeMethods = from methodInfo in methods
                     where methodInfo.Name.Contains("ShouldSerialize")
                     && methodInfo.Name != System.Reflection.MethodBase.GetCurrentMethod().Name
                     select methodInfo;
             // Each match is invoked with no arguments and its result is cast to bool. Any public
             // method with that text in its name must therefore take no parameters and return bool,
             // or this call throws.
-            var result = r.Any(methodInfo => (bool)methodInfo.Invoke(this, null));
+            var result = shouldSerializeMethods.Any(methodInfo => (bool)methodInfo.Invoke(this, null));
             return result;
         }
     }
