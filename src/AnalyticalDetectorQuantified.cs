@@ -355,7 +355,7 @@ namespace Rendario.Common.Metadata
         {
             // These getters rely on the quantity's conversion to Double?, so a null quantity reads
             // as null.
-            get { return (Double?)AzimuthAngle; }
+            get { return AzimuthAngle; }
             // The setters in this region map a null double to a null quantity and wrap any other
             // value without converting units. For example, 12.5 becomes new Angle(12.5).
             set { AzimuthAngle = value.HasValue ? new Angle(value.Value) : null; }
@@ -371,59 +371,59 @@ namespace Rendario.Common.Metadata
         }
         Double? IAnalyticalDetector.CollectionAngle
         {
-            get { return (Double?)CollectionAngle; }
+            get { return CollectionAngle; }
             set { CollectionAngle = value.HasValue ? new SolidAngle(value.Value) : null; }
         }
         Double? IAnalyticalDetector.Dispersion
         {
-            get { return (Double?)Dispersion; }
+            get { return Dispersion; }
             set { Dispersion = value.HasValue ? new ElectronVolt(value.Value) : null; }
         }
         Double? IAnalyticalDetector.ElevationAngle
         {
-            get { return (Double?)ElevationAngle; }
+            get { return ElevationAngle; }
             set { ElevationAngle = value.HasValue ? new Angle(value.Value) : null; }
         }
         Double? IAnalyticalDetector.InputCountRate
         {
-            get { return (Double?)InputCountRate; }
+            get { return InputCountRate; }
             set { InputCountRate = value.HasValue ? new Frequency(value.Value) : null; }
         }
         Double? IAnalyticalDetector.LiveTime
         {
-            get { return (Double?)LiveTime; }
+            get { return LiveTime; }
             set { LiveTime = value.HasValue ? new Time(value.Value) : null; }
         }
         Double? IAnalyticalDetector.MixContribution
         {
-            get { return (Double?)MixContribution; }
+            get { return MixContribution; }
             // A null assignment here is stored, but the MixContribution getter then hands back a
             // new default instead of null.
             set { MixContribution = value.HasValue ? new RatioPlusMinus(value.Value) : null; }
         }
         Double? IAnalyticalDetector.OutputCountRate
         {
-            get { return (Double?)OutputCountRate; }
+            get { return OutputCountRate; }
             set { OutputCountRate = value.HasValue ? new Frequency(value.Value) : null; }
         }
         Double? IAnalyticalDetector.PulseProcessTime
         {
-            get { return (Double?)PulseProcessTime; }
+            get { return PulseProcessTime; }
             set { PulseProcessTime = value.HasValue ? new Time(value.Value) : null; }
         }
         Double? IAnalyticalDetector.RealTime
         {
-            get { return (Double?)RealTime; }
+            get { return RealTime; }
             set { RealTime = value.HasValue ? new Time(value.Value) : null; }
         }
         Double? IAnalyticalDetector.OffsetEnergy
         {
-            get { return (Double?)OffsetEnergy; }
+            get { return OffsetEnergy; }
             set { OffsetEnergy = value.HasValue ? new Voltage(value.Value) : null; }
         }
         Double? IAnalyticalDetector.ElectronicsNoise
         {
-            get { return (Double?)ElectronicsNoise; }
+            get { return ElectronicsNoise; }
             set { ElectronicsNoise = value.HasValue ? new ElectronVolt(value.Value) : null; }
         }
 
@@ -449,11 +449,10 @@ namespace Rendario.Common.Metadata
         /// </summary>
         public new IAnalyticalDetectorQuantified Copy()
         {
-            AnalyticalDetectorQuantified clone;
             // The object initializer runs each setter, so the new object raises a change
             // notification for each non-null assignment. A property added to this class must also
             // be listed here, or Copy will drop it.
-            clone = new AnalyticalDetectorQuantified
+            return new AnalyticalDetectorQuantified
                         {
                             DetectorName = DetectorName,
                             DetectorType = DetectorType,
@@ -478,7 +477,6 @@ namespace Rendario.Common.Metadata
                             OffsetEnergy = OffsetEnergy,
                             ElectronicsNoise = ElectronicsNoise
                         };
-            return clone;
         }
 
         #endregion

@@ -48,8 +48,7 @@ namespace Rendario.Common.Metadata
             if (value == null) { return pds; }
             for (int i = 0; i < ((ApertureCollection)value).Count; i++)
             {
-                ApertureCollectionPropertyDescriptor apertureCollectionPropertyDescriptor = new ApertureCollectionPropertyDescriptor((ApertureCollection)value, i);
-                pds.Add(apertureCollectionPropertyDescriptor);
+                pds.Add(new ApertureCollectionPropertyDescriptor((ApertureCollection)value, i));
             }
             return pds;
         }

@@ -324,7 +324,7 @@ namespace Rendario.Common.Metadata
         /// </summary>
         double? IAperture.Diameter
         {
-            get { return (double?)this.Diameter; }
+            get { return this.Diameter; }
             set { this.Diameter = value.HasValue ? new Length(value.Value) : null; }
         }
 

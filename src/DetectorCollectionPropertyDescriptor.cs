@@ -68,10 +68,9 @@ namespace Rendario.Common.Metadata
                 // rather than throwing.
                 if (index >= collection.Count)
                     return string.Empty;
-                var detectorQuantified = collection[index];
                 // The label is the item's runtime type name with "Quantified" removed, e.g.
                 // ImagingDetectorQuantified shows as "ImagingDetector".
-                return detectorQuantified.GetType().Name.Replace("Quantified", string.Empty);
+                return collection[index].GetType().Name.Replace("Quantified", string.Empty);
             }
         }
 

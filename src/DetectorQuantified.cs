@@ -45,8 +45,7 @@ abstract public class DetectorQuantified : INotifyPropertyChanged, IDetectorQuan
     [System.ComponentModel.Description("String indicating the type of detector. (The UI Name).")]
     public string DetectorName
     {
-    	get { return
-            this.detectorNameField != null ? this.detectorNameField : null ; }
+    	get { return this.detectorNameField; }
         set 
         {
             // string.Equals compares ordinally and case-sensitively. When the field is null, any
@@ -79,8 +78,7 @@ abstract public class DetectorQuantified : INotifyPropertyChanged, IDetectorQuan
     [System.ComponentModel.Description("Unique identifier for the detector model that can be used to cross reference external data such as quantification properties.")]
     public string DetectorType
     {
-    	get { return
-            this.detectorTypeField != null ? this.detectorTypeField : null ; }
+    	get { return this.detectorTypeField; }
         set 
         {
             if (  this.detectorTypeField != null && this.detectorTypeField.Equals(value))

@@ -51,7 +51,7 @@ namespace Rendario.Common.Metadata
         {
             get
             {
-                return (GasQuantified)this[index];
+                return this[index];
             }
             set
             {
@@ -105,7 +105,7 @@ namespace Rendario.Common.Metadata
         {
             get
             {
-                return (GasQuantified) this[index];
+                return this[index];
             }
             set
             {

@@ -69,7 +69,7 @@ namespace Rendario.Common.Metadata
                     var gasQuantified = collection[index];
                     // The temperature is left out when it is null or NaN. An entry with GasType
                     // "Xe" and no temperature reads "GasType: Xe".
-                    if ((gasQuantified.CrucibleTemperature == null) ||((Double.IsNaN((Double)(Quantity)gasQuantified.CrucibleTemperature)))) 
+                    if ((gasQuantified.CrucibleTemperature == null) ||((Double.IsNaN((Double)gasQuantified.CrucibleTemperature)))) 
                     {
                         return "GasType: " + gasQuantified.GasType;
                     }

@@ -91,7 +91,7 @@ namespace Rendario.Common.Metadata
                 // Compares through Quantity's Equals, not Temperature's. Only a non-null field can
                 // short-circuit.
                 if (crucibleTemperatureField != null &&
-                    ((Quantity) crucibleTemperatureField).Equals(value))
+                    crucibleTemperatureField.Equals(value))
                 {
                     return;
                 }
@@ -116,7 +116,7 @@ namespace Rendario.Common.Metadata
         {
             get
             {
-                return (Double?)(Quantity)CrucibleTemperature;
+                return CrucibleTemperature;
             }
             set
             {

@@ -323,7 +323,7 @@ namespace Rendario.Common.Metadata
 
         #region explicit interface properties
         //Explicit interface properties implemented for Quantified objects.
-        double? IGis.NeedleTemperature { get => (double?)this.NeedleTemperature; set => this.NeedleTemperature = value.HasValue ? new Temperature((double)value) : null; }
+        double? IGis.NeedleTemperature { get => this.NeedleTemperature; set => this.NeedleTemperature = value.HasValue ? new Temperature((double)value) : null; }
         /// <summary>
         /// Both interface views use the one gasesField. The cast means a value that is not a
         /// GasCollection throws InvalidCastException, while null passes through and is replaced by
@@ -357,7 +357,7 @@ namespace Rendario.Common.Metadata
             // assignments reach a handler. The collections are copied, but NeedleTemperature is
             // assigned by reference and stays shared with the source. The getters never return
             // null, so the Copy calls always have a collection to work on.
-            var clone = new GisQuantified
+            return new GisQuantified
             {
                 PortNumber = this.PortNumber,
                 PortName = this.PortName,
@@ -369,7 +369,6 @@ namespace Rendario.Common.Metadata
                 CustomProperties = this.CustomProperties.Copy(),
                 CustomSections = this.CustomSections.Copy()
             };
-            return clone;
         }
         #endregion
 

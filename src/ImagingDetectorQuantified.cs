@@ -423,10 +423,9 @@ namespace Rendario.Common.Metadata
         {
             get
             {
-                var result = Binning;
                 // The uint components are cast to int without a range check, so values above
                 // int.MaxValue wrap to negative numbers.
-                return new System.Drawing.Point((int)result.X, (int)Binning.Y);
+                return new System.Drawing.Point((int)Binning.X, (int)Binning.Y);
             }
             set
             {
@@ -550,8 +549,7 @@ namespace Rendario.Common.Metadata
             // Unlike Clone, this copies CustomProperties, CustomSections and Shutters; Gain and
             // the time values are still shared references. Every setter raises PropertyChanged on
             // the new instance.
-            var result = new ImagingDetectorQuantified { DetectorName = DetectorName, DetectorType = DetectorType, Inserted = Inserted, Enabled = Enabled, CustomProperties = CustomProperties.Copy(), CustomSections = CustomSections.Copy(), ExposureMode = ExposureMode, Gain = Gain, Binning = Binning, ReadoutArea = ReadoutArea, ExposureTime = ExposureTime, ExposureTime2 = ExposureTime2, PreExposureTime = PreExposureTime, Shutters = Shutters.Copy(), DarkGainCorrectionType = DarkGainCorrectionType, PreExposurePauseTime = PreExposurePauseTime, ScintillatorPixelSize = ScintillatorPixelSize, PostMagnification = PostMagnification };
-            return result;
+            return new ImagingDetectorQuantified { DetectorName = DetectorName, DetectorType = DetectorType, Inserted = Inserted, Enabled = Enabled, CustomProperties = CustomProperties.Copy(), CustomSections = CustomSections.Copy(), ExposureMode = ExposureMode, Gain = Gain, Binning = Binning, ReadoutArea = ReadoutArea, ExposureTime = ExposureTime, ExposureTime2 = ExposureTime2, PreExposureTime = PreExposureTime, Shutters = Shutters.Copy(), DarkGainCorrectionType = DarkGainCorrectionType, PreExposurePauseTime = PreExposurePauseTime, ScintillatorPixelSize = ScintillatorPixelSize, PostMagnification = PostMagnification };
         }
 
         #endregion

@@ -592,8 +592,7 @@ namespace Rendario.Common.Metadata {
                 // StreamReader defaults to UTF-8 and skips a byte order mark, which matches what
                 // XmlSerializer writes to a raw stream.
                 reader = new StreamReader(memStream);
-                var s = reader.ReadToEnd();
-                return s;
+                return reader.ReadToEnd();
             }
             finally {
                 // Disposing the reader also disposes the stream, and disposing the MemoryStream
@@ -793,7 +792,7 @@ namespace Rendario.Common.Metadata {
             // returns false come back as new empty instances on first read, and PropertyChanged
             // subscribers are not copied.
             var newMetadata = Deserialize(Serialize());
-            ((ICore)newMetadata.Core).Guid = System.Guid.NewGuid();
+            newMetadata.Core.Guid = System.Guid.NewGuid();
             return newMetadata;
         }
         #endregion

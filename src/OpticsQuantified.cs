@@ -2427,8 +2427,8 @@ namespace Rendario.Common.Metadata
 	    {
 		    get
 		    {
-			    // The cast uses the conversion to double?, so an unset voltage reads as null.
-			    return (double?)AccelerationVoltage;
+			    // The conversion to double? makes an unset voltage read as null.
+			    return AccelerationVoltage;
 		    }
 
 		    set
@@ -2444,7 +2444,7 @@ namespace Rendario.Common.Metadata
             get
             {
                 // Angle's conversion to double? supplies the number.
-                return (double?)BeamConvergence;
+                return BeamConvergence;
             }
 
             set
@@ -2459,7 +2459,7 @@ namespace Rendario.Common.Metadata
             get
             {
                 // Current's conversion to double? supplies the number.
-                return (double?)BeamCurrent;
+                return BeamCurrent;
             }
 
             set
@@ -2473,7 +2473,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double?)BeamCurrentSelected;
+                return BeamCurrentSelected;
             }
 
             set
@@ -2487,7 +2487,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double?)BeamDiameter;
+                return BeamDiameter;
             }
 
             set
@@ -2542,7 +2542,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double?)CameraLength;
+                return CameraLength;
             }
 
             set
@@ -2556,7 +2556,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double?)DecelerationVoltage;
+                return DecelerationVoltage;
             }
 
             set
@@ -2571,7 +2571,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double?)Defocus;
+                return Defocus;
             }
 
             set
@@ -2585,7 +2585,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double?)EmissionCurrent;
+                return EmissionCurrent;
             }
 
             set
@@ -2599,7 +2599,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double?)EucentricWorkingDistance;
+                return EucentricWorkingDistance;
             }
 
             set
@@ -2613,7 +2613,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double?)ExtractorVoltage;
+                return ExtractorVoltage;
             }
 
             set
@@ -2627,7 +2627,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double?)FibL1Voltage;
+                return FibL1Voltage;
             }
 
             set
@@ -2641,7 +2641,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double?)FibL2Voltage;
+                return FibL2Voltage;
             }
 
             set
@@ -2655,7 +2655,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double?)FibL0Voltage;
+                return FibL0Voltage;
             }
 
             set
@@ -2685,7 +2685,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double?)Focus;
+                return Focus;
             }
 
             set
@@ -2756,7 +2756,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double?)STEMFocus;
+                return STEMFocus;
             }
 
             set
@@ -2770,7 +2770,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double?)SamplePreTiltAngle;
+                return SamplePreTiltAngle;
             }
 
             set
@@ -2807,7 +2807,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double?)ScreenCurrent;
+                return ScreenCurrent;
             }
 
             set
@@ -2821,7 +2821,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double?)SphericalAberration;
+                return SphericalAberration;
             }
 
             set
@@ -2835,7 +2835,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double?)SpotSize;
+                return SpotSize;
             }
 
             set
@@ -2849,7 +2849,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double?)WehneltBias;
+                return WehneltBias;
             }
 
             set
@@ -2863,7 +2863,7 @@ namespace Rendario.Common.Metadata
 	    {
             get
             {
-                return (double?)WorkingDistance;
+                return WorkingDistance;
             }
 
             set

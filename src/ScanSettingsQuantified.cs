@@ -197,20 +197,20 @@ namespace Rendario.Common.Metadata
         /// A null double maps to a null Time, which ShouldSerializeAcquisitionTime then omits. Any
         /// other value becomes a Time built from the raw double.
         /// </summary>
-        double? IScanSettings.AcquisitionTime { get { return (double?)AcquisitionTime; } set { AcquisitionTime = value == null ? (Time)null : new Time(value.Value); } }
+        double? IScanSettings.AcquisitionTime { get { return AcquisitionTime; } set { AcquisitionTime = value == null ? null : new Time(value.Value); } }
 
-        double? IScanSettings.DwellTime { get { return (double?)DwellTime; } set { DwellTime = value == null ? (Time)null : new Time(value.Value); } }
+        double? IScanSettings.DwellTime { get { return DwellTime; } set { DwellTime = value == null ? null : new Time(value.Value); } }
 
-        double? IScanSettings.FrameTime { get { return (double?)FrameTime; } set { FrameTime = value == null ? (Time)null : new Time(value.Value); } }
+        double? IScanSettings.FrameTime { get { return FrameTime; } set { FrameTime = value == null ? null : new Time(value.Value); } }
 
-        double? IScanSettings.LineTime { get { return (double?)LineTime; } set { LineTime = value == null ? (Time)null : new Time(value.Value); } }
+        double? IScanSettings.LineTime { get { return LineTime; } set { LineTime = value == null ? null : new Time(value.Value); } }
         
         /// <summary>
         /// The getter goes through ScanArea, so this never yields null.
         /// </summary>
         Rectangle? IScanSettings.ScanArea { get { return (Rectangle?)ScanArea; } set { ScanArea = (RectangleI?)value; } }
 
-        double? IScanSettings.ScanRotation { get { return (double?)ScanRotation; } set { ScanRotation = value == null ? (Angle)null : new Angle(value.Value); } }
+        double? IScanSettings.ScanRotation { get { return ScanRotation; } set { ScanRotation = value == null ? null : new Angle(value.Value); } }
         #endregion
 
 

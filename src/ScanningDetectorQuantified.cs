@@ -632,7 +632,7 @@ namespace Rendario.Common.Metadata
 			// The object initializer runs each setter on the new instance, so the range checks in
 			// ContrastNormalized and BrightnessNormalized run again, and each property raises a
 			// notification on the copy before anyone can subscribe.
-			var copy = new ScanningDetectorQuantified
+			return new ScanningDetectorQuantified
 			{
 				DetectorName = DetectorName,
 				DetectorType = DetectorType,
@@ -655,7 +655,6 @@ namespace Rendario.Common.Metadata
 				BrightnessNormalized = BrightnessNormalized,
 				CollectionAngleRange = CollectionAngleRange,
 			};
-			return copy;
 		}
 		#endregion
 	}

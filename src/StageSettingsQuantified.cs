@@ -156,7 +156,7 @@ namespace Rendario.Common.Metadata
         {
             get { return this.HolderTemperature; }
             // Null clears the temperature; a number is wrapped in a new Temperature as given.
-            set { this.HolderTemperature = value.HasValue ? new Temperature(value.Value) : (Temperature)null ; }
+            set { this.HolderTemperature = value.HasValue ? new Temperature(value.Value) : null; }
         }
         
         /// <summary>
@@ -235,8 +235,7 @@ namespace Rendario.Common.Metadata
                     where methodInfo.Name.Contains("ShouldSerialize")
                     && methodInfo.Name != System.Reflection.MethodBase.GetCurrentMethod().Name
                     select methodInfo;
-            var result = shouldSerializeMethods.Any(methodInfo => (bool)methodInfo.Invoke(this, null));
-            return result;
+            return shouldSerializeMethods.Any(methodInfo => (bool)methodInfo.Invoke(this, null));
         }
     }
 

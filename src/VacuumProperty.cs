@@ -231,37 +231,37 @@ namespace Rendario.Common.Metadata
             get { return this.ElectronColumnPressure; }
             // Null clears the pressure. Any number, zero included, is wrapped as given, so 0.0
             // stores a Pressure of zero rather than clearing it.
-            set { this.ElectronColumnPressure = value == null ? (Pressure)null : new Pressure(value.Value); }
+            set { this.ElectronColumnPressure = value == null ? null : new Pressure(value.Value); }
         }
 
         Double? IVacuumProperties.ElectronSourcePressure
         {
             get { return this.ElectronSourcePressure; }
-            set { this.ElectronSourcePressure = value == null ? (Pressure)null : new Pressure(value.Value); }
+            set { this.ElectronSourcePressure = value == null ? null : new Pressure(value.Value); }
         }
 
         Double? IVacuumProperties.IonColumnPressure
         {
             get { return this.IonColumnPressure; }
-            set { this.IonColumnPressure = value == null ? (Pressure)null : new Pressure(value.Value); }
+            set { this.IonColumnPressure = value == null ? null : new Pressure(value.Value); }
         }
 
         Double? IVacuumProperties.IonSourcePressure
         {
             get { return this.IonSourcePressure; }
-            set { this.IonSourcePressure = value == null ? (Pressure)null : new Pressure(value.Value); }
+            set { this.IonSourcePressure = value == null ? null : new Pressure(value.Value); }
         }
 
         Double? IVacuumProperties.ProjectionChamberPressure
         {
             get { return this.ProjectionChamberPressure; }
-            set { this.ProjectionChamberPressure = value == null ? (Pressure)null : new Pressure(value.Value); }
+            set { this.ProjectionChamberPressure = value == null ? null : new Pressure(value.Value); }
         }
 
         Double? IVacuumProperties.SamplePressure
         {
             get { return this.SamplePressure; }
-            set { this.SamplePressure = value == null ? (Pressure)null : new Pressure(value.Value); }
+            set { this.SamplePressure = value == null ? null : new Pressure(value.Value); }
         }
 
         #endregion
@@ -283,8 +283,7 @@ namespace Rendario.Common.Metadata
             // Each match is invoked with no arguments and its result is cast to bool. Any public
             // method with that text in its name must therefore take no parameters and return bool,
             // or this call throws.
-            var result = shouldSerializeMethods.Any(methodInfo => (bool)methodInfo.Invoke(this, null));
-            return result;
+            return shouldSerializeMethods.Any(methodInfo => (bool)methodInfo.Invoke(this, null));
         }
     }
 
