@@ -437,7 +437,7 @@ namespace Rendario.Common.Metadata
         /// MemberwiseClone is shallow, so the clone shares every quantity object, Shutters,
         /// CustomProperties and CustomSections with this instance.
         /// </summary>
-        public new IAnalyticalDetectorQuantified Clone()
+        public IAnalyticalDetectorQuantified Clone()
         {
             return (IAnalyticalDetectorQuantified) MemberwiseClone();
         }
@@ -447,7 +447,7 @@ namespace Rendario.Common.Metadata
         /// values are assigned by reference, so they are shared unless they are immutable or value
         /// types.
         /// </summary>
-        public new IAnalyticalDetectorQuantified Copy()
+        public IAnalyticalDetectorQuantified Copy()
         {
             // The object initializer runs each setter, so the new object raises a change
             // notification for each non-null assignment. A property added to this class must also

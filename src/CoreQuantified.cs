@@ -62,7 +62,7 @@ namespace Rendario.Common.Metadata
         }
 
         /// <summary>
-        /// Leaves Md5Checksum null, which the three-argument overload then assigns.
+        /// Leaves Md5Checksum null, which the four-argument overload then assigns.
         /// </summary>
         public CoreQuantified(Guid guid, String applicationSoftware, String applicationSoftwareVersion)
             : this(guid, null, applicationSoftware, applicationSoftwareVersion)
